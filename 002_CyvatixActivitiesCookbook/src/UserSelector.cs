@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using Cyvatix.BusinessLogic;
+using Gtk;
+
+namespace Cyvatix.Activities.Cookbook
+{
+	[CyvatixActivityAttribute ("Select users", true)]
+	public partial class UserSelector : Gtk.Dialog, IActivity
+	{
+
+		//Model for users
+		protected NodeStore userStorage = new NodeStore (typeof(PersonAdapter));
+	
+		//model for users with added food-item consumer
+		protected NodeStore userSelectedStorage = new NodeStore (typeof(PersonAdapter));
+		
+		//reference for users		
+		private Dictionary<Person, double> users;
+
+		private static NodeCellDataFunc selectedNameFunc = new NodeCellDataFunc (setSelectedNamelv);
+		private static NodeCellDataFunc selectedPercentageFunc = new NodeCellDataFunc (setSelectedPercentagelv);
+		private static NodeCellDataFunc allNameFunc = new NodeCellDataFunc (setAllNamelv);
+
+		public UserSelector ()
+		{
+			this.Build ();
+		}
+
+		private void checkSelectedPeople ()
+		{
+			// The button is reset first so that removing the last selected node turns confirming
+			// off again.
+			buttonOk.Sensitive = false;
+			
+			// A single MoveNext is enough to tell whether the store holds any node at all, without
+			// counting them.
+			if (userSelectedStorage.GetEnumerator ().MoveNext ()) {
+				buttonOk.Sensitive = true;
+			}
+		}
+
+		protected virtual void OnAddUserClick (object sender, System.EventArgs e)
+		{
+			if (nvUsers.NodeSelection.SelectedNode != null) {
+				// The same node object is reused rather than copied, so setting the percentage
+				// here also changes it on the node in the left list.
+				PersonAdapter pnode = ((PersonAdapter)nvUsers.NodeSelection.SelectedNode);
+				pnode.PercentageEaten = sbProcentageEaten.Value;
+				// Nothing stops the same node from being added twice; each click adds another
+				// entry.
+				userSelectedStorage.AddNode (pnode);
+				checkSelectedPeople ();
+			}
+		}
+
+		protected virtual void OnBtnRemoveUserClicked (object sender, System.EventArgs e)
+		{
+			if (nvSelectedUsers.NodeSelection.SelectedNode != null) {
+				// The cast and the removal rely on the selected list only ever holding
+				// PersonAdapter nodes, as its store was created for that type.
+				userSelectedStorage.RemoveNode ((PersonAdapter)nvSelectedUsers.NodeSelection.SelectedNode);
+				checkSelectedPeople ();
+			}
+		}
+
+		private static void setSelectedNamelv (TreeViewColumn tree_colum, CellRenderer cell, ITreeNode node)
+		{
+			PersonAdapter pnode = (PersonAdapter)node;
+			CellRendererText text = (CellRendererText)cell;
+			text.Text = pnode.Name;
+		}
+
+		private static void setAllNamelv (TreeViewColumn tree_colum, CellRenderer cell, ITreeNode node)
+		{
+			PersonAdapter pnode = (PersonAdapter)node;
+			CellRendererText text = (CellRendererText)cell;
+			text.Text = pnode.Name;
+		}
+
+		private static void setSelectedPercentagelv (TreeViewColumn tree_colum, CellRenderer cell, ITreeNode node)
+		{
+			PersonAdapter pnode = (PersonAdapter)node;
+			CellRendererText text = (CellRendererText)cell;
+			// Uses the current culture's number format, so the decimal separator depends on the
+			// locale.
+			text.Text = pnode.PercentageEaten.ToString ();
+		}
+
+
+		#region IActivity implementation
+
+		public void Register (IOwner owner)
+		{
+		}
+
+		public void Unregister ()
+		{
+		}
+
+		/// <summary>
+		/// The widget for the activity.
+		/// </summary>
+		public Widget Widget {
+			get {
+				// The dialog itself is the activity's widget; no separate container is built.
+				return (Widget)this;
+			}
+		}
+
+		#endregion
+	
+	}
+}

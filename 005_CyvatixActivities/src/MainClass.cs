@@ -1,0 +1,12 @@
+using Gtk;
+using Cyvatix.Activities;
+
+namespace Cyvatix.Activities
+{
+	class MainClass
+	{
+		public static void Main (string[] args)
+		{
+		}
+	}
+}

@@ -1,0 +1,108 @@
+using System;
+using Cyvatix.BusinessLogic;
+
+namespace Cyvatix.Activities.RegisterExercise
+{
+	[System.ComponentModel.ToolboxItem(true)]
+	[CyvatixActivity("Register exercise", true, "Exercise.png")]
+	public partial class RegisterExerciseDialog : Gtk.Dialog, IActivity
+	{
+		private IOwner owner;
+        private Exercise exercise;
+		private ChooseSportsActivity cs = new ChooseSportsActivity();
+
+        public RegisterExerciseDialog()
+		{
+			this.Build();
+            this.Shown += new EventHandler(HandleShown);
+			vbChooseSport.Add (cs);
+			cs.Show ();
+			cs.SportsActivityChanged += new EventHandler(HandleSportsActivityChanged);
+			this.btSaveExercise.Sensitive=false;
+		}
+		
+		void HandleSportsActivityChanged (object sender, EventArgs e)
+		{
+			// This re-enables Save whenever an activity is picked, whether or not a user is signed
+			// in; the last of this and CheckUser to run wins.
+			this.btSaveExercise.Sensitive=!(cs.SportsActivity==null);
+		}	
+
+		void HandleShown (object sender, EventArgs e)
+		{
+			// The sign-in check runs on Shown rather than in the constructor, because owner is
+			// only set later by Register.
+			this.CheckUser();
+		}
+
+        /*
+         * Implementation of IActivity
+         */
+
+		public void Register(IOwner owner)
+		{
+			this.owner = owner;
+			owner.CurrentUserChanged += new EventHandler<PersonEventArgs>(HandleCurrentUserChanged);
+		}
+
+		void HandleCurrentUserChanged(object sender, PersonEventArgs e)
+		{
+			this.CheckUser();
+		}
+
+		void CheckUser()
+		{
+			// Throws NullReferenceException if the dialog is shown or the user changes before
+			// Register or after Unregister, since owner is null then.
+			if (owner.CurrentUser == null)
+				this.btSaveExercise.Sensitive = false;
+			else
+				this.btSaveExercise.Sensitive = true;
+		}
+
+		public void Unregister()
+		{
+			// A new delegate over the same target and method compares equal, so this removes the
+			// handler added in Register.
+			owner.CurrentUserChanged -= new EventHandler<PersonEventArgs>(HandleCurrentUserChanged);
+			// After this, CheckUser and Save would dereference a null owner.
+			owner = null;
+		}
+
+
+		protected virtual void OnBtSaveExerciseClicked (object sender, System.EventArgs e)
+		{
+			// Minutes can be 60, giving for example 1 h 60 min, which TimeSpan normalises to
+			// 2:00:00.
+			TimeSpan ts = new TimeSpan((int)this.spbtHours.Value, (int)this.spbtMinutes.Value, 0);
+			// SportsActivity may still be null here if a user is signed in but no activity has
+			// been picked, since CheckUser enables Save on the user alone.
+			exercise = new Exercise(this.cs.SportsActivity, ts , owner.CurrentUser, this.calDatePerformed.Date);
+			exercise.Save();
+		}
+
+		protected virtual void OnBtCancelClicked (object sender, System.EventArgs e)
+		{
+
+		}
+
+		/// <summary>
+		/// Null until Save has been clicked at least once; each later save replaces it with a new
+		/// Exercise.
+		/// </summary>
+		public Exercise Exercise 
+		{
+			get	{
+				return this.exercise;
+			}
+		}
+		
+		public Gtk.Widget Widget {
+			get {
+				// The dialog itself is the widget an IActivity host embeds or shows.
+				return this;
+			}
+		}
+
+	}
+}

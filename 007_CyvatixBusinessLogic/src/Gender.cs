@@ -1,0 +1,11 @@
+namespace Cyvatix.BusinessLogic
+{
+	/// <summary>
+	/// Male is zero, the default value.
+	/// </summary>
+	public enum Gender
+	{
+		Male,
+		Female
+	}
+}

@@ -1,0 +1,64 @@
+using System;
+using NUnit.Framework;
+using System.Collections.Generic;
+
+namespace Cyvatix.BusinessLogic.Test
+{
+
+    /// <summary>
+    /// Shares the cyvatix.db3 file with other logic tests; nothing here deletes it, so saved rows
+    /// persist between tests.
+    /// </summary>
+    [TestFixture]
+    public class IngredientTest : LogicTest
+    {
+
+        /// <summary>
+        /// This test adds one ingredient named 'Parmesan Cheese' to the data base.
+        /// </summary>
+        [Test]
+        public void CreateIngredientTest()
+        {
+            // Each run adds another row with this name, since the database file is reused rather
+            // than recreated.
+            Ingredient ingredient = new Ingredient("Parmesan Cheese");  //		PARMESAN CHEESE
+
+            ingredient.Save();
+        }
+
+        [Test]
+        public void SearchTest()
+        {
+            List<Ingredient> list = new List<Ingredient>(
+                Ingredient.ListByCategory("Dairy and Egg Products"));
+            // The count depends on the contents of the reference data in cyvatix.db3; changing
+            // that data changes this number.
+            Assert.AreEqual(236, list.Count);
+
+            // Filtering by category plus description should narrow the result to a single entry.
+            List<Ingredient> list2 = new List<Ingredient>(
+                Ingredient.ListByCategory("Dairy and Egg Products", "Cheese, colby"));
+            Assert.AreEqual(1, list2.Count);
+
+            // A misspelled description must return an empty list, not throw.
+            List<Ingredient> list3 = new List<Ingredient>(
+                Ingredient.ListByCategory("Dairy and Egg Products", "Cheese, kolby"));
+            Assert.IsEmpty(list3);
+
+            IList<Nutrient> nutritionList = new List<Nutrient>(
+                Nutrient.ListNutritionDefinitions());
+            // Only adds to the in-memory dictionary of list2[0]; nothing is saved, so the next
+            // assertions check object state only.
+            list2[0].Nutrients.Add(nutritionList[0], 23);
+
+            Assert.AreEqual(true, list2[0].Nutrients.ContainsKey(nutritionList[0]));
+            Assert.AreEqual(true, list2[0].Nutrients.Contains(
+                new KeyValuePair<Nutrient, double>(nutritionList[0], 23)));
+            // list[0] is a different ingredient object, so the nutrient added to list2[0] must not
+            // appear on it.
+            Assert.AreEqual(false, list[0].Nutrients.Contains(
+                new KeyValuePair<Nutrient, double>(nutritionList[0], 23)));
+
+        }
+    }
+}

@@ -1,0 +1,318 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using System.IO;
+using System.Text;
+using Cyvatix.BusinessLogic;
+
+namespace Cyvatix.Tools {
+    public abstract class RecipeImporter {
+        public abstract Recipe ReadData(FileStream fs);
+
+        private EventHandler<RecipeImporterEventArgs> RaiseRecipeImportEvent;
+        public event EventHandler<RecipeImporterEventArgs> RaiseImportEvent {
+            add {
+                this.RaiseRecipeImportEvent += value;
+            }
+            remove {
+                this.RaiseRecipeImportEvent -= value;
+            }
+        }
+
+        /// <summary>
+        /// The delegate is copied to a local first so a handler removed on another thread between
+        /// the null check and the call cannot leave a null delegate to invoke.
+        /// </summary>
+        protected void OnRaiseImportEvent(RecipeImporterEventArgs e) {
+            EventHandler<RecipeImporterEventArgs> eventDelegate = RaiseRecipeImportEvent;
+            if (eventDelegate != null)
+                eventDelegate(this, e);
+        }
+
+        /// <summary>
+        /// Accepts a whole number, a fraction or a mixed number already split on spaces, e.g.
+        /// {"1","1/2"} gives 1.5 and {"3/4"} gives 0.75. Only the first two entries are read;
+        /// malformed parts throw from double.Parse, so callers catch.
+        /// </summary>
+        protected double ParseQuantity(String[] s) {
+            double amount;
+
+            var fractionDelimiter = new char[]{'/'};
+            if (s.Length > 1) {
+                double huh = double.Parse(s[0]);
+                String[] fraction = s[1].Split(fractionDelimiter);
+                // A fraction with no slash leaves fraction[1] missing and throws
+                // IndexOutOfRangeException rather than FormatException.
+                amount = huh + (double.Parse(fraction[0]) / double.Parse(fraction[1]));
+            } else {
+                String[] fraction = s[0].Split(fractionDelimiter);
+
+                if (fraction.Length > 1)
+                    amount = double.Parse(fraction[0]) / double.Parse(fraction[1]);
+                else
+                    amount = double.Parse(fraction[0]);
+            }
+
+            return amount;
+        }
+    }
+
+    public class MealMasterFormat : RecipeImporter {
+        public override Recipe ReadData(FileStream fs) {
+            String filepath, line, categoryLine, titleLine;
+            int recipeCounter = 0;
+            bool inRecipe = false;
+
+            List<String> directionList = new List<String>();
+
+            filepath = fs.Name;
+            StreamReader str = null;
+            
+            try {
+                // The reader is opened by path, not on the passed stream, so the stream can be
+                // closed in finally right after. ISO-8859-1 decodes every byte, so no input is
+                // rejected for its encoding.
+                str = new StreamReader(filepath, Encoding.GetEncoding("ISO-8859-1"));
+            } catch (FileNotFoundException) {
+            } finally {
+                fs.Close();
+            }
+
+            List<Recipe> importedRecipes = new List<Recipe>();
+
+            // If the file was not found, str is still null here and Peek throws.
+            while (str.Peek() != -1) {
+                line = str.ReadLine();
+
+                // --------- / `----- delimiter
+                if ((line.IndexOf("-----") == 0) && !inRecipe) {
+                    // Any line beginning with five dashes opens a recipe while outside one; a line
+                    // that is exactly five dashes closes it. recipeCounter counts openings, so
+                    // index recipeCounter - 1 is the current recipe only if its Title line was
+                    // read and added.
+                    inRecipe = true;
+                    recipeCounter++;
+                    directionList.Clear();
+
+                } else if (line.Equals("-----") && inRecipe) {
+                    // The same list instance is assigned to every recipe and cleared at the next
+                    // opening, so all recipes share one list.
+                    importedRecipes[recipeCounter - 1].Directions = directionList;
+                    inRecipe = false;
+                } else if (inRecipe) {
+                    // Recipe data lines !!
+
+                    if (line.IndexOf("Title:") == 6) {
+                        // Title text starts 13 characters in: "Title:" at column 6 plus its 6
+                        // characters plus one space. Lines shorter than that throw.
+                        titleLine = line.Substring("Title:".Length + 7);
+                        importedRecipes.Add(new Recipe(titleLine));
+                    } else if (line.IndexOf("Categories:") == 1) {
+                        categoryLine = line.Substring(13);
+                        var charDelimiter = new char[] {','};
+                        // Spaces are removed before splitting, so "Main dish, Meat" becomes
+                        // "Maindish" and "Meat".
+                        var categories = categoryLine.Replace(" ", "").Split(charDelimiter);
+                        var categoriesList = new List<String>();
+
+                        for (int i = 0; i < categories.Length; i++)
+                            categoriesList.Add(categories[i]);
+
+                        importedRecipes[recipeCounter - 1].Categories = categoriesList;
+                    } else if (line.IndexOf("Yield:") == 6) {
+                        var servingsArray = SortYieldArray(line);
+
+                        // A two-number yield is averaged, e.g. "Yield: 4 6" gives 5. A yield with
+                        // no number leaves the array empty and index 0 throws.
+                        if (servingsArray.Length == 2)
+                            servingsArray[0] = ((double.Parse(servingsArray[0]) + double.Parse(servingsArray[1])) / 2).ToString();
+
+                        importedRecipes[recipeCounter - 1].Servings = double.Parse(servingsArray[0]);
+                    } else {
+
+                        // Parse quantities, look for numbers
+                        var numberFound = false;
+                        int characterIndex = 0;
+                        foreach (char c in line) {
+                            // The conditions together only hold from index 8 on, and the loop
+                            // breaks as soon as index 8 is passed without a digit, so only the
+                            // character at index 8 is tested.
+                            if (((Char.IsDigit(c) & characterIndex > 1 & characterIndex > 7))) {
+                                numberFound = true;
+                                break;
+                            } else if (characterIndex > 7) {
+                                break;
+                            }
+
+                            characterIndex++;
+                        }
+       
+                        if (numberFound) {
+                            // Requires at least 39 characters; shorter lines throw
+                            // ArgumentOutOfRangeException.
+                            var str2 = line.Substring(12, 27);
+                        
+                        } else {
+
+
+                            // Directions Parser
+                            var directions = line;
+
+                            // Reads ahead until a blank or one-character line, or end of file;
+                            // only the first line of the paragraph is kept as a direction, and the
+                            // consumed lines are never examined as delimiters.
+                            while (line != null && line.Length > 1) {
+                                line = str.ReadLine();
+                            }
+
+                            directionList.Add(directions);
+
+                       
+                        }
+                    }
+
+
+                }
+            }
+
+            Console.WriteLine("Done, " + recipeCounter + " recipes counted");
+
+            Recipe tmpRecipe = new Recipe("HEJSA");
+
+            return tmpRecipe;
+        }
+
+        private String[] SortYieldArray(String s) {
+            List<String> returnList = new List<String>();
+            // Keeps only the words that parse as numbers, in order, so "Yield: 4 servings" gives
+            // {"4"}.
+            String[] tmpString = s.Split(new char[] {' '}, StringSplitOptions.RemoveEmptyEntries), returnString;
+
+            for (int i = 0; i < tmpString.Length; i++) {
+                double number;
+                try {
+                    var bool1 = tmpString[i].IndexOf("/") == -1;
+                    if (!bool1) {
+                       Console.WriteLine("YOO! WTF MAN!?");
+                    }
+                    number = double.Parse(tmpString[i]);
+                    returnList.Add(tmpString[i]);
+                }
+                catch {
+
+                }
+            }
+
+            returnString = new String[returnList.Count];
+
+            returnList.CopyTo(returnString);
+            return returnString;
+        }
+    }
+
+    public class RecipeMLImporter : RecipeImporter {
+        public override Recipe ReadData(FileStream fs) {
+            String filepath;
+            XmlDocument doc;
+
+            // Only the file name, not the full path, is used in event messages.
+            filepath = Path.GetFileName(fs.Name);
+            doc = new XmlDocument();
+
+            try {
+                doc.Load(fs);
+            } catch (XmlException xex) {
+                OnRaiseImportEvent(new RecipeImporterEventArgs(filepath + ": syntax error, line " + xex.LineNumber,
+                                                               RecipeImporterEventArgs.EventCode.DataSourceError));
+                return null;
+            } finally {
+                fs.Close();
+            }
+
+            //Store data in recipe object
+            Recipe recipe = new Recipe("");
+
+            //TITLE
+            recipe.Title = doc.SelectSingleNode("recipeml/recipe/head/title").InnerText;
+
+            //SERVINGS
+            XmlNode servingsNode = doc.SelectSingleNode("recipeml/recipe/head/yield");
+
+            if (servingsNode != null) {
+                // Ranges such as "4-6" or "4 to 6" are split; the upper bound is used as servings.
+                // An unparsable value raises an event and leaves Servings unset.
+                String[] servings = servingsNode.InnerText.ToUpper().Replace(" ", "").Split(new string[] {"-", "TO"}, StringSplitOptions.RemoveEmptyEntries);
+
+                try {
+                    // Passing the whole array when it has no range lets ParseQuantity read mixed
+                    // numbers, but the spaces were already removed, so "1 1/2" arrives as "11/2".
+                    if (servings.Length > 1)
+                        recipe.Servings = ParseQuantity(new String[] {servings[servings.Length-1]} );
+                    else
+                        recipe.Servings = ParseQuantity(servings);
+
+                } catch {
+                    OnRaiseImportEvent(new RecipeImporterEventArgs(filepath + ": servings parse error, " + servings[0],
+                                                                   RecipeImporterEventArgs.EventCode.ServingsParseError));
+                }
+
+            }
+
+            //CATEGORIES
+            var categories = new List<String>();
+
+            foreach (XmlNode cat in doc.SelectNodes("recipeml/recipe/head/categories/cat"))
+                categories.Add(cat.InnerText);
+                
+            
+
+            //INGREDIENTS
+            foreach (XmlNode ing in doc.SelectNodes("recipeml/recipe/ingredients/ing")) {
+                XmlNode amount, quantityNode, unitNode;
+
+                amount = ing.SelectSingleNode("amt");
+
+                if (amount != null) {
+                    quantityNode = amount.SelectSingleNode("qty");
+                    unitNode = amount.SelectSingleNode("unit");
+
+                    if (quantityNode != null) {
+                        // Dots and double quotes are stripped before the split, so "1.5" becomes
+                        // "15".
+                        String[] quantity = quantityNode.InnerText.Replace(".", "").Replace("\"", "").Split(new char[] {' '}, StringSplitOptions.RemoveEmptyEntries);
+
+                        if (quantity != null)
+                            if (quantity.Length > 0) {
+                                try {
+                                } catch (FormatException) {
+                                    OnRaiseImportEvent(new RecipeImporterEventArgs(filepath + ": quantity parse error, " + quantity[0],
+                                                                                   RecipeImporterEventArgs.EventCode.QuantityParseError));
+                                    return null;
+                                }
+                            }
+                    }
+
+                    if (unitNode != null) {
+
+                    }
+                }
+            }
+
+            //DIRECTIONS
+            List<String> directions = new List<String>();
+
+            foreach (XmlNode step in doc.SelectNodes("recipeml/recipe/directions/step")) {
+                String stepString = step.InnerText;
+                String[] directionList = stepString.Split(new string[] {"\n  \n"}, StringSplitOptions.RemoveEmptyEntries);
+
+                for (int i = 0; i < directionList.Length; i++) {
+                    String direction = directionList[i];
+                    if (direction.Replace(" ", "").Length > 0)
+                        directions.Add(direction);
+                }
+            }
+
+            return recipe;
+        }
+    }
+}
