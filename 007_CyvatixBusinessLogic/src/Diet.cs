@@ -22,6 +22,14 @@ namespace Cyvatix.BusinessLogic
             this.CalorieFactor = calorieFactor;
         }
 
+        internal Diet(long dietId)
+        {
+            dietRow = Settings.Repo.SingleWhere<DietRow>("DietRowId = @0", dietId);
+            if (dietRow == null)
+                throw new Exception("The Diet does not exist.");
+            modified = false;
+        }
+
         /// <summary>
         /// Cached for the process lifetime; callers share and can mutate this one instance.
         /// </summary>
@@ -41,7 +49,7 @@ namespace Cyvatix.BusinessLogic
         {
             get
             {
-                return dietRow.DietId;
+                return dietRow.DietRowId;
             }
         }
         public string Name
@@ -119,7 +127,7 @@ namespace Cyvatix.BusinessLogic
 
         public void Delete()
         {
-            if (dietRow.DietId != 0)
+            if (dietRow.DietRowId != 0)
                 Settings.Repo.Delete<Cyvatix.Database.DietRow>(dietRow);
             modified = true;
         }

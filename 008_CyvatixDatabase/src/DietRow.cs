@@ -5,14 +5,14 @@ namespace Cyvatix.Database
     /// </summary>
     public class DietRow
     {
-        private long _dietId;
+        private long _dietRowId;
         private string _title;
         private double _proteinPercentage;
         private double _carbPercentage;
         private double _fatPercentage;
         private double _calorieFactor;
 
-        public long DietId { get => _dietId; set => _dietId = value; }
+        public long DietRowId { get => _dietRowId; set => _dietRowId = value; }
         public string Title { get => _title; set => _title = value; }
         /// <summary>
         /// The three shares are stored independently; nothing here makes them sum to a fixed total

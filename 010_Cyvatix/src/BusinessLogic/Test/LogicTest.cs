@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using NUnit.Framework;
 
 namespace Cyvatix.BusinessLogic.Test
@@ -21,8 +22,14 @@ namespace Cyvatix.BusinessLogic.Test
       // assembly and execute their static constructors, ensuring that every thing is
       // initialized, as this will most likely not happens else
       foreach (Type type in typeof(Settings).Assembly.GetTypes())
+      {
+        // Static fields only initialised to null get no static constructor, so they are reset here
+        foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+          if (!field.IsLiteral && !field.IsInitOnly && !field.FieldType.IsValueType)
+            field.SetValue(null, null);
         if(type.TypeInitializer != null)
           type.TypeInitializer.Invoke(null, new object[]{});
+      }
 
       // Open a sqlite database with the name cyvatix.db3, create if it doesn't exists
       Settings.Instance.OpenSqliteDatabase("cyvatix.db3", true);

@@ -114,7 +114,8 @@ namespace Cyvatix.BusinessLogic.Test
                 // Every Postmand Per in the shared file is edited, not only the one created above.
                 if (p.FullName == "Postmand Per")
                 {
-                    p.BirthDate = new DateTime(1957, 11, 23);
+                    // 52 years of 365 days and a few days before today.
+                    p.BirthDate = DateTime.Today.AddDays(-(52 * 365 + 10));
                     p.Gender = Gender.Female;
                     p.Height = 230;
                     p.Weight = 80;
@@ -127,10 +128,8 @@ namespace Cyvatix.BusinessLogic.Test
             {
                 if (p.UserName == "Per")
                 {
-                    // Age depends on today's date, so this value only holds within the period
-                    // named in the message.
-                    Assert.AreEqual(52,p.Age,
-                        "Expected 52 years (This is only expected age until 22 november 2010)");
+                    // The birth date is set relative to today, so the age stays 52.
+                    Assert.AreEqual(52,p.Age, "Expected 52 years");
                     Assert.AreEqual(Gender.Female, p.Gender,  "Expected female");
                     Assert.AreEqual(230, p.Height, "Expected 230");
                     Assert.AreEqual(80, p.Weight, "Expected 80 kilo");

@@ -32,6 +32,8 @@ namespace Cyvatix.Database.Test
       // Clearing the field makes the teardown safe to call twice, since setup calls it before
       // connecting.
       repository = null;
+      // A pooled connection keeps the deleted file open, so the pool is emptied first
+      System.Data.SQLite.SQLiteConnection.ClearAllPools();
       // Sometimes, it doesn't delete the file...
       if (System.IO.File.Exists(databasePath))
         System.IO.File.Delete(databasePath);
