@@ -77,7 +77,7 @@ namespace Cyvatix.Main
 			mainActivities = new List<string>();
 			pluginIcons = new Dictionary<string, Gdk.Pixbuf>();
 			List<string> directories = new List<string>();
-			directories.Add(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
+			directories.Add(System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
 			foreach (string dir in directories)
 			{
 				foreach (string file in Directory.GetFiles(dir, "*.dll"))
@@ -128,7 +128,7 @@ namespace Cyvatix.Main
 		/// </summary>
 		private string ActivityName(IActivity activity)
 		{
-			foreach (Object o in activity.GetType().GetCustomAttributes(false))
+			foreach (System.Object o in activity.GetType().GetCustomAttributes(false))
 			{
 				if (o is CyvatixActivityAttribute)
 				{
@@ -304,7 +304,8 @@ namespace Cyvatix.Main
 				Cyvatix.BusinessLogic.Settings.Instance.Dispose();
 				Application.Quit();
 			}
-			a.RetVal = done;
+			// The window stays while a screen refuses to close; otherwise the program has quit.
+			a.RetVal = true;
 		}
 
         public void AddRecipe(Cyvatix.BusinessLogic.Recipe recipe, double servings)
@@ -316,6 +317,29 @@ namespace Cyvatix.Main
         {
             PopulateUserCombobox();
         }
+
+		/// <summary>
+		/// Column 0 holds the full name that the combobox shows, column 1 the Person. The chosen
+		/// user stays chosen when the list is filled again.
+		/// </summary>
+		private void PopulateUserCombobox()
+		{
+			Cyvatix.BusinessLogic.Person current = CurrentUser;
+			if (userStore == null)
+			{
+				userStore = new Gtk.ListStore(typeof(string), typeof(Cyvatix.BusinessLogic.Person));
+				userCombobox.Model = userStore;
+			}
+			else
+				userStore.Clear();
+
+			foreach (Cyvatix.BusinessLogic.Person person in Cyvatix.BusinessLogic.Person.ListUsers())
+			{
+				TreeIter iter = userStore.AppendValues(person.FullName, person);
+				if (person == current)
+					userCombobox.SetActiveIter(iter);
+			}
+		}
 
 		// IOwner members
 		public IActivity PushActivity(string activity)
