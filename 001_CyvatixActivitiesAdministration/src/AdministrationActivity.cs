@@ -188,7 +188,7 @@ namespace Cyvatix.Activities.Administration
 			GtkScrolledWindow = new ScrolledWindow ();
 			GtkScrolledWindow.Name = "GtkScrolledWindow";
 			GtkScrolledWindow.ShadowType = ShadowType.In;
-			UserView = new NodeView ();
+			UserView = new NodeView (userList);
 			UserView.CanFocus = true;
 			UserView.Name = "UserView";
 			UserView.EnableSearch = false;
@@ -245,7 +245,7 @@ namespace Cyvatix.Activities.Administration
 			BirthDayCalendar = new Calendar ();
 			BirthDayCalendar.CanFocus = true;
 			BirthDayCalendar.Name = "BirthDayCalendar";
-			BirthDayCalendar.DisplayOptions = CalendarDisplayOptions.ShowHeading | CalendarDisplayOptions.ShowDayNames | CalendarDisplayOptions.ShowDetails;
+			BirthDayCalendar.DisplayOptions = CalendarDisplayOptions.ShowHeading | CalendarDisplayOptions.ShowDayNames;
 			AttachToTable (BirthDayCalendar, 3, 5, 1, 4);
 			
 			FullNameEntry = new Entry ();

@@ -297,7 +297,7 @@ namespace Cyvatix.Activities.Ingredients
 			
 			// HoverSelection moves the selection with the pointer, so the selected row is not
 			// necessarily the one being edited. Edits locate their node by the event path instead.
-			this.nutrientsView = new Gtk.NodeView ();
+			this.nutrientsView = new Gtk.NodeView (this.nutrientsStore);
 			this.nutrientsView.CanFocus = true;
 			this.nutrientsView.Name = "nutrientsView";
 			this.nutrientsView.HoverSelection = true;

@@ -469,7 +469,7 @@ namespace Cyvatix.Activities.Ingredients
             this.GtkScrolledWindow.Name = "GtkScrolledWindow";
             this.GtkScrolledWindow.ShadowType = Gtk.ShadowType.In;
 
-            this.ingredientsView = new Gtk.NodeView();
+            this.ingredientsView = new Gtk.NodeView(this.ingredientStore);
             this.ingredientsView.CanFocus = true;
             this.ingredientsView.Name = "ingredientsView";
             // Typeahead search is off so keystrokes in the list don't compete with the search
