@@ -323,7 +323,7 @@ namespace Cyvatix.Activities.Person
 			this.GtkScrolledWindow = new Gtk.ScrolledWindow ();
 			this.GtkScrolledWindow.Name = "GtkScrolledWindow";
 			this.GtkScrolledWindow.ShadowType = Gtk.ShadowType.In;
-			this.ExerciseView = new Gtk.NodeView ();
+			this.ExerciseView = new Gtk.NodeView (this.exerciseList);
 			this.ExerciseView.CanFocus = true;
 			this.ExerciseView.Name = "ExerciseView";
 			this.GtkScrolledWindow.Add (this.ExerciseView);
@@ -563,8 +563,9 @@ namespace Cyvatix.Activities.Person
 			if (res==ResponseType.Accept)
 				{
 					// The labels are refreshed only on Accept, which is taken to mean the editor
-					// changed the user.
+					// changed the user; the main window's user chooser shows the new name.
 					UpDateUser();
+					this.owner.UpdateUserList();
 				}		
 			ped.Destroy();
 		}
@@ -580,7 +581,7 @@ namespace Cyvatix.Activities.Person
 			// this viewer's own Register/Unregister pairing.
 			red.Register(this.owner);
 			ResponseType res=(ResponseType) red.Run();
-			if(res==ResponseType.Accept)
+			if(res==ResponseType.Ok)
 				exerciseList.AddNode(new ExerciseAdapter((red.Exercise)));
 			red.Unregister();
 			red.Destroy();
@@ -597,7 +598,7 @@ namespace Cyvatix.Activities.Person
 				// before Destroy.
 				eed.Register(owner);
 				ResponseType rs= (ResponseType) eed.Run();
-				if (rs==ResponseType.Accept){
+				if (rs==ResponseType.Ok){
 					eed.SaveExercise();
 					// After a save, the whole list is rebuilt so every row shows the edited
 					// values, instead of patching the single node.
@@ -611,9 +612,9 @@ namespace Cyvatix.Activities.Person
 		protected virtual void OnBtDeleteExClicked (object sender, System.EventArgs e)
 		{
 			if (ExerciseView.NodeSelection.SelectedNode!=null) {
-				ConfirmDialog cfd= new ConfirmDialog();
+				RegisterExercise.ConfirmDialog cfd= new RegisterExercise.ConfirmDialog();
 				ResponseType res= (ResponseType) cfd.Run();
-				if (res==ResponseType.Accept) {
+				if (res==ResponseType.Ok) {
 					((ExerciseAdapter) ExerciseView.NodeSelection.SelectedNode).Exercise.Delete();
 					// The stored exercise is deleted before its node is removed. The selected node
 					// is read again here, so it must still be selected, which the modal confirm

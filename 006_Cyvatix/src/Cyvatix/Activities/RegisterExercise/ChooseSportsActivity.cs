@@ -189,7 +189,7 @@ namespace Cyvatix.Activities.RegisterExercise
 			this.GtkScrolledWindow = new Gtk.ScrolledWindow();
 			this.GtkScrolledWindow.Name = "GtkScrolledWindow";
 			this.GtkScrolledWindow.ShadowType = Gtk.ShadowType.In;
-			this.nvSportsActivity = new Gtk.NodeView();
+			this.nvSportsActivity = new Gtk.NodeView(this.sportsNode);
 			this.nvSportsActivity.CanFocus = true;
 			this.nvSportsActivity.Name = "nvSportsActivity";
 			this.GtkScrolledWindow.Add(this.nvSportsActivity);

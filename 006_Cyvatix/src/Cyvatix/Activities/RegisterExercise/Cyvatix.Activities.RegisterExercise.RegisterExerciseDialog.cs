@@ -153,7 +153,7 @@ namespace Cyvatix.Activities.RegisterExercise
 			this.calDatePerformed.CanFocus = true;
 			this.calDatePerformed.Name = "calDatePerformed";
 			// No date is set here, so the calendar opens on GTK's default, the current date.
-			this.calDatePerformed.DisplayOptions = Gtk.CalendarDisplayOptions.ShowHeading | Gtk.CalendarDisplayOptions.ShowDayNames | Gtk.CalendarDisplayOptions.ShowDetails;
+			this.calDatePerformed.DisplayOptions = Gtk.CalendarDisplayOptions.ShowHeading | Gtk.CalendarDisplayOptions.ShowDayNames;
 			this.vbox4.Add (this.calDatePerformed);
 			Gtk.Box.BoxChild calendarChild = (Gtk.Box.BoxChild)this.vbox4 [this.calDatePerformed];
 			calendarChild.Position = 2;

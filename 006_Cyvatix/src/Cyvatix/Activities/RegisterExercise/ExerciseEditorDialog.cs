@@ -271,7 +271,7 @@ namespace Cyvatix.Activities.RegisterExercise
             calDatePerformed.TooltipMarkup = "Date the exercise was performed.";
             calDatePerformed.CanFocus = true;
             calDatePerformed.Name = "calDatePerformed";
-            calDatePerformed.DisplayOptions = Gtk.CalendarDisplayOptions.ShowHeading | Gtk.CalendarDisplayOptions.ShowDayNames | Gtk.CalendarDisplayOptions.ShowDetails;
+            calDatePerformed.DisplayOptions = Gtk.CalendarDisplayOptions.ShowHeading | Gtk.CalendarDisplayOptions.ShowDayNames;
             vbox3.Add (calDatePerformed);
             Gtk.Box.BoxChild calendarChild = (Gtk.Box.BoxChild)vbox3 [calDatePerformed];
             calendarChild.Position = 2;
