@@ -31,9 +31,8 @@ namespace Cyvatix.Activities.Inventory
 				this.spingram.Value = 50;
 			
 			// Replacing the adjustment bounds the entry to 1..Quantity grams with steps of 50; the
-			// page size of 50 lowers the largest reachable value to Quantity minus 50, so for 200
-			// g the top is 150.
-			this.spingram.Adjustment = new Adjustment (this.spingram.Value,1,foodItem.Quantity,50,50,50);
+			// page size is 0, so the whole quantity can be chosen.
+			this.spingram.Adjustment = new Adjustment (this.spingram.Value,1,foodItem.Quantity,50,50,0);
 		
 		}
 		

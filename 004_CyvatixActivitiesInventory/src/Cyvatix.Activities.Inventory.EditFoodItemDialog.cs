@@ -150,7 +150,7 @@ namespace Cyvatix.Activities.Inventory
 			this.cal = new Gtk.Calendar();
 			this.cal.CanFocus = true;
 			this.cal.Name = "cal";
-			this.cal.DisplayOptions = Gtk.CalendarDisplayOptions.ShowHeading | Gtk.CalendarDisplayOptions.ShowDayNames | Gtk.CalendarDisplayOptions.ShowDetails;
+			this.cal.DisplayOptions = Gtk.CalendarDisplayOptions.ShowHeading | Gtk.CalendarDisplayOptions.ShowDayNames;
 			this.vbox1.Add(this.cal);
 			Gtk.Box.BoxChild calChild = (Gtk.Box.BoxChild)this.vbox1[this.cal];
 			calChild.Position = 4;

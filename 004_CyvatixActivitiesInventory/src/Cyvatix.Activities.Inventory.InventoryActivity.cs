@@ -49,7 +49,7 @@ namespace Cyvatix.Activities.Inventory
 			// The list gets a sunken border.
 			this.GtkScrolledWindow.ShadowType = Gtk.ShadowType.In;
 			// Container child GtkScrolledWindow.Gtk.Container+ContainerChild
-			this.foodItemView = new Gtk.NodeView ();
+			this.foodItemView = new Gtk.NodeView (this.storage);
 			this.foodItemView.TooltipMarkup = "Displaying the current inventory";
 			this.foodItemView.CanFocus = true;
 			this.foodItemView.Name = "foodItemView";

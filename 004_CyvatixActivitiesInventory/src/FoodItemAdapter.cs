@@ -9,6 +9,17 @@ namespace Cyvatix.Activities.Inventory
 	[Gtk.TreeNode (ListOnly=true)]
 	public class FoodItemAdapter : Gtk.TreeNode
 	{
+		/// <summary>
+		/// The node columns, as the TreeNodeValue attributes below number them.
+		/// </summary>
+		public enum Columns
+		{
+			FoodTitle,
+			Amount,
+			ExpirationDate,
+			Open
+		}
+
 		private FoodItem f;
 		public FoodItem FoodItem
 		{

@@ -103,7 +103,7 @@ namespace Cyvatix.Activities.FoodRegistration {
 			this.ExpirationCalendar.TooltipMarkup = "Select expiration date for the food item.";
 			this.ExpirationCalendar.CanFocus = true;
 			this.ExpirationCalendar.Name = "ExpirationCalendar";
-			this.ExpirationCalendar.DisplayOptions = Gtk.CalendarDisplayOptions.ShowHeading | Gtk.CalendarDisplayOptions.ShowDayNames | Gtk.CalendarDisplayOptions.ShowDetails;
+			this.ExpirationCalendar.DisplayOptions = Gtk.CalendarDisplayOptions.ShowHeading | Gtk.CalendarDisplayOptions.ShowDayNames;
 			this.table1.Add (this.ExpirationCalendar);
 			Gtk.Table.TableChild calendarChild = (Gtk.Table.TableChild)this.table1 [this.ExpirationCalendar];
 			calendarChild.TopAttach = 6;
@@ -443,7 +443,7 @@ namespace Cyvatix.Activities.FoodRegistration {
 			this.GtkScrolledWindow = new Gtk.ScrolledWindow ();
 			this.GtkScrolledWindow.Name = "GtkScrolledWindow";
 			this.GtkScrolledWindow.ShadowType = Gtk.ShadowType.In;
-			this.FoodView = new Gtk.NodeView ();
+			this.FoodView = new Gtk.NodeView (this.foodList);
 			this.FoodView.CanFocus = true;
 			this.FoodView.Name = "FoodView";
 			this.GtkScrolledWindow.Add (this.FoodView);
@@ -550,12 +550,12 @@ namespace Cyvatix.Activities.FoodRegistration {
 			
 			
 			// Load and set flip value
-			bool flip = (Settings.Instance.GetValue ("FlipVideo", "True") == "True");
+			bool flip = (Cyvatix.BusinessLogic.Settings.Instance.GetValue ("FlipVideo", "True") == "True");
 			scanner.Flip = flip;
 			FlipButton.Active = flip;
 			PopulateVideoSourceComboBox ();
 			
-			scanner.Mute = Settings.Instance.GetValue ("MuteScanner", "False") == "True";
+			scanner.Mute = Cyvatix.BusinessLogic.Settings.Instance.GetValue ("MuteScanner", "False") == "True";
 			UpdateMuteButton ();
 				
 			FoodView.NodeStore = foodList;
@@ -689,8 +689,8 @@ namespace Cyvatix.Activities.FoodRegistration {
 
 				// After a removal the walk starts again from the first row instead of relying on
 				// the iterator that Remove updated. This is simple but quadratic in the number of
-				// rows.
-				if (!stillAvailable) {
+				// rows. The "No video" row has no path and stays.
+				if (!stillAvailable && currentPath != null) {
 					VideoSources.Remove (ref iter);
 					valid = VideoSources.GetIterFirst (out iter);
 				}
@@ -822,6 +822,11 @@ namespace Cyvatix.Activities.FoodRegistration {
 		#endregion
 
 		private void OnSaveButtonClicked (object sender, System.EventArgs e) {
+			SaveFoodList ();
+			this.owner.PopActivity ();
+		}
+
+		private void SaveFoodList () {
 			// Setting cancelled before leaving stops OwnerhandleActivityUnloading from showing the
 			// save dialog for the list that was just written.
 			cancelled = true;
@@ -835,9 +840,7 @@ namespace Cyvatix.Activities.FoodRegistration {
 			// to ask about.
 			foodList.Clear ();
 			
-			Settings.Instance.Save ();
-			
-			this.owner.PopActivity ();
+			Cyvatix.BusinessLogic.Settings.Instance.Save ();
 		}
 
 		private void OnCancelButtonClicked (object sender, System.EventArgs e) {
@@ -849,7 +852,7 @@ namespace Cyvatix.Activities.FoodRegistration {
 
 		/// <summary>
 		/// This runs for every activity the owner unloads, so the check on e.Activity keeps the
-		/// dialog to this screen. Apply saves through the Save button handler, Cancel sets e.Unload
+		/// dialog to this screen. Apply saves the list and the unload goes on, Cancel sets e.Unload
 		/// to false so the screen stays, and any other response lets the unload go ahead without
 		/// saving.
 		/// </summary>
@@ -858,7 +861,7 @@ namespace Cyvatix.Activities.FoodRegistration {
 				SaveDialog sd = new SaveDialog ();
 				ResponseType response = (ResponseType)sd.Run ();
 				if (response == ResponseType.Apply)
-					this.SaveButton.Click ();
+					SaveFoodList ();
 				else if (response == ResponseType.Cancel)
 					e.Unload = false;
 
@@ -1061,21 +1064,21 @@ namespace Cyvatix.Activities.FoodRegistration {
 		private BarCodeType FromZBarType(ZBar.SymbolType symbol){
 			switch(symbol){
 			case ZBar.SymbolType.UPCE:
-				return BarCodeType.UpcE;
+				return BarCodeType.UPCE;
 			case ZBar.SymbolType.UPCA:
-				return BarCodeType.UpcA;
+				return BarCodeType.UPCA;
 			case ZBar.SymbolType.CODE128:
-				return BarCodeType.Code128;
+				return BarCodeType.CODE128;
 			case ZBar.SymbolType.CODE39:
-				return BarCodeType.Code39;
+				return BarCodeType.CODE39;
 			case ZBar.SymbolType.EAN13:
-				return BarCodeType.Ean;
+				return BarCodeType.EAN13;
 			case ZBar.SymbolType.EAN8:
-				return BarCodeType.Ean8;
+				return BarCodeType.EAN8;
 			case ZBar.SymbolType.I25:
-				return BarCodeType.Code2of5;
+				return BarCodeType.I25;
 			case ZBar.SymbolType.ISBN10:
-				return BarCodeType.ISBN;
+				return BarCodeType.ISBN10;
 			case ZBar.SymbolType.ISBN13:
 				return BarCodeType.ISBN13;
 			case ZBar.SymbolType.PDF417:
