@@ -384,7 +384,7 @@ namespace Cyvatix.Activities.Cookbook
 			this.GtkScrolledWindow.Name = "GtkScrolledWindow";
 			this.GtkScrolledWindow.ShadowType = Gtk.ShadowType.In;
 			
-			this.nvIngredients = new Gtk.NodeView ();
+			this.nvIngredients = new Gtk.NodeView (this.ingredientStorage);
 			this.nvIngredients.CanFocus = true;
 			this.nvIngredients.Name = "nvIngredients";
 			this.GtkScrolledWindow.Add (this.nvIngredients);

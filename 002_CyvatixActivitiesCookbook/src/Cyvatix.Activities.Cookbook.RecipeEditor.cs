@@ -376,7 +376,7 @@ namespace Cyvatix.Activities.Cookbook
 			this.GtkScrolledWindow.ShadowType = global::Gtk.ShadowType.In;
 			// NodeStore and columns are attached in the RecipeEditor constructor after Build
 			// returns.
-			this.nvIngredients = new global::Gtk.NodeView ();
+			this.nvIngredients = new global::Gtk.NodeView (this.ingredientStorage);
 			this.nvIngredients.CanFocus = true;
 			this.nvIngredients.Name = "nvIngredients";
 			this.GtkScrolledWindow.Add (this.nvIngredients);

@@ -128,7 +128,7 @@ namespace Cyvatix.Activities.Cookbook
 			this.GtkScrolledWindow1.Name = "GtkScrolledWindow1";
 			this.GtkScrolledWindow1.ShadowType = global::Gtk.ShadowType.In;
 			// Container child GtkScrolledWindow1
-			this.nvUsers = new global::Gtk.NodeView ();
+			this.nvUsers = new global::Gtk.NodeView (this.userStorage);
 			this.nvUsers.CanFocus = true;
 			this.nvUsers.Name = "nvUsers";
 			this.GtkScrolledWindow1.Add (this.nvUsers);
@@ -174,7 +174,7 @@ namespace Cyvatix.Activities.Cookbook
 			this.GtkScrolledWindow.Name = "GtkScrolledWindow";
 			this.GtkScrolledWindow.ShadowType = global::Gtk.ShadowType.In;
 			// Container child GtkScrolledWindow
-			this.nvSelectedUsers = new global::Gtk.NodeView ();
+			this.nvSelectedUsers = new global::Gtk.NodeView (this.userSelectedStorage);
 			this.nvSelectedUsers.CanFocus = true;
 			this.nvSelectedUsers.Name = "nvSelectedUsers";
 			this.GtkScrolledWindow.Add (this.nvSelectedUsers);

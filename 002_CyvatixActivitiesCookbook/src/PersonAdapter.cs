@@ -3,6 +3,8 @@ using Cyvatix.BusinessLogic;
 
 namespace Cyvatix.Activities.Cookbook
 {
+	using Person = Cyvatix.BusinessLogic.Person;
+
 	/// <summary>
 	/// Adapter for a person with percentage eaten attribute.
 	/// </summary>

@@ -1,6 +1,7 @@
 using System;
 using Cyvatix.Activities;
 using Cyvatix.Activities.Ingredients;
+using Cyvatix.Activities.Person;
 using Cyvatix.BusinessLogic;
 using System.Collections.Generic;
 using System.IO;
@@ -133,6 +134,26 @@ namespace Cyvatix.Activities.Cookbook
 		protected virtual void OnCancelClick (object sender, System.EventArgs e)
 		{
 			owner.PopActivity();
+		}
+
+		/// <summary>
+		/// A title that a recipe or an ingredient already has is refused.
+		/// </summary>
+		protected virtual void OnSaveClicked (object sender, System.EventArgs e)
+		{
+			string name = entTitle.Text;
+			if (Recipe.GetByTitle (name) == null & Ingredient.GetByLongDescription (name) == null) {
+				recipe = new Recipe ();
+				RecipeForm.Read (recipe, entTitle, entCategories, cbxMealtype, tvDirections, cbxDifficulty, sbDays, sbHours, sbMinuts, sbMultiplier, ingredientStorage, byteArray);
+				recipe.Save ();
+				if (OnRecipeCreated != null)
+					OnRecipeCreated (this, new RecipeEventArgs (recipe));
+				owner.PopActivity ();
+			} else {
+				ConfirmDialog confirmDialog = new ConfirmDialog ("Recipe or ingredient allready exist", "A recipe or ingredient with that name allready exist.\nTry to remane the recipe.");
+				confirmDialog.Run ();
+				confirmDialog.Destroy ();
+			}
 		}
 
 		protected virtual void OnEntryChanged (object sender, System.EventArgs e)

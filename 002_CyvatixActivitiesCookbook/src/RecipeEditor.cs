@@ -6,6 +6,7 @@ using Cyvatix.Activities;
 using System.IO;
 using Gdk;
 using Cyvatix.Activities.Ingredients;
+using Cyvatix.Activities.Person;
 
 namespace Cyvatix.Activities.Cookbook
 {
@@ -198,6 +199,56 @@ namespace Cyvatix.Activities.Cookbook
 
 		public Recipe Recipe {
 			get{return recipe; }
+		}
+
+		/// <summary>
+		/// Fills the form from the recipe; the meal type is its first meal category.
+		/// </summary>
+		private void SetRecipeDetails ()
+		{
+			entTitle.Text = recipe.Title;
+			List<string> categories = new List<string> ();
+			bool mealTypeSet = false;
+			foreach (string category in recipe.Categories) {
+				if (!mealTypeSet && RecipeForm.IsMealType (category)) {
+					cbxMealtype.Active = Array.IndexOf (RecipeForm.MealTypes, RecipeForm.ParseMeal (category));
+					mealTypeSet = true;
+				} else
+					categories.Add (category);
+			}
+			entCategories.Text = string.Join (", ", categories.ToArray ());
+			tvDirections.Buffer.Text = string.Join ("\n", recipe.Directions.ToArray ());
+			cbxDifficulty.Active = (int)recipe.Difficulty;
+			sbDays.Value = recipe.PreparationTime.Days;
+			sbHours.Value = recipe.PreparationTime.Hours;
+			sbMinuts.Value = recipe.PreparationTime.Minutes;
+			sbMultiplier.Value = recipe.Servings;
+			ingredientStorage.Clear ();
+			foreach (KeyValuePair<Ingredient, double> pair in recipe.Ingredients)
+				ingredientStorage.AddNode (new IngredientAdapter (pair.Key, pair.Value));
+			ingredientsAdded = recipe.Ingredients.Count > 0;
+			byteArray = recipe.Picture;
+			if (byteArray != null)
+				imgRecipe.Pixbuf = new Pixbuf (byteArray).ScaleSimple (100, 100, InterpType.Bilinear);
+			CheckIfFilled ();
+		}
+
+		private void SaveRecipe ()
+		{
+			RecipeForm.Read (recipe, entTitle, entCategories, cbxMealtype, tvDirections, cbxDifficulty, sbDays, sbHours, sbMinuts, sbMultiplier, ingredientStorage, byteArray);
+			recipe.Save ();
+			if (OnRecipeEdited != null)
+				OnRecipeEdited (this, new RecipeEventArgs (recipe));
+			owner.PopActivity ();
+		}
+
+		/// <summary>
+		/// Saves the form as a new recipe and leaves the edited one as it was.
+		/// </summary>
+		private void SaveNewRecipe ()
+		{
+			recipe = new Recipe ();
+			SaveRecipe ();
 		}
 
 		public void Register(IOwner owner)

@@ -5,9 +5,12 @@ using Cyvatix.BusinessLogic;
 using System.Collections.Generic;
 using Mono.Unix;
 using Mono.Unix.Native;
+using Cyvatix.Activities.Person;
 
 namespace Cyvatix.Activities.Cookbook
 {
+	using Person = Cyvatix.BusinessLogic.Person;
+
 	[CyvatixActivity("View recipe", true)]
 	[System.ComponentModel.ToolboxItem(true)]
 	public partial class RecipeViewer : Gtk.Bin, IActivity
@@ -110,6 +113,11 @@ namespace Cyvatix.Activities.Cookbook
 				rendererText.Text = ingredient.Expiration;
 			});
 			#endregion Nodeview
+
+			// The picture button is shown only for a recipe with a picture; a click shows it bigger.
+			imgRecipe.NoShowAll = true;
+			imgRecipe.Clicked += ShowBigVersion;
+			bxBottom.PackEnd (imgRecipe, false, false, 0);
 		}
 		#endregion
 		
@@ -303,9 +311,8 @@ namespace Cyvatix.Activities.Cookbook
 
 		protected virtual void OnConsumeClick (object sender, System.EventArgs e)
 		{
-			// Each selected person maps to a share; shares are subtracted from a total of 100.
+			// Each selected person maps to a share of 100.
 			Dictionary<Person, double> shares = new Dictionary<Person, double>();
-			double amountLeft = 100;
 			FoodItem fi = null;
 			UserSelector us = new UserSelector();
 			
@@ -315,24 +322,18 @@ namespace Cyvatix.Activities.Cookbook
 				shares = us.GetUsers();
 			
 			//Consuming the food item
-				foreach (KeyValuePair<Person, double> kvp in shares) {
-					// Each person gets a separate cooked item of their share. For example, shares
-					// of 30 and 50 cook two items and leave 20.
-					amountLeft -= kvp.Value;
-					fi = recipe.Cook (sbMultiplier.Value, kvp.Value);
-					fi.Consume (kvp.Key);
-					fi.Save ();
-				}
-
-			//Consuming the rest
-				if (amountLeft > 0) {
-					fi = recipe.Cook (sbMultiplier.Value, amountLeft);
-					fi.Save();
-				}
+				// The recipe is cooked once. Each person eats their share of it, for example 30 and
+				// 50 of 100, and the rest, 20, stays in the inventory.
+				fi = recipe.Cook (sbMultiplier.Value);
+				fi.Save ();
+				double weight = fi.Quantity;
+				foreach (KeyValuePair<Person, double> kvp in shares)
+					fi.Consume (kvp.Key, weight * kvp.Value / 100);
 			}
 			us.Destroy();
 			// Refreshed even when the dialog was cancelled.
 			fooditemsStorage = new List<FoodItem>(FoodItem.ListFoodItems());
+			CheckIngredients ();
 		}
 
 		protected virtual void EditRecipe (object sender, System.EventArgs e)
@@ -365,6 +366,51 @@ namespace Cyvatix.Activities.Cookbook
 			cd.Destroy();
 			fooditemsStorage = new List<FoodItem>(FoodItem.ListFoodItems());
 			SetRecipeDetails();
+		}
+
+		/// <summary>
+		/// Title, average rating, difficulty, preparation time, directions and picture, then the
+		/// ingredients.
+		/// </summary>
+		void SetRecipeDetails ()
+		{
+			lbTitle.Markup = "<big><b>" + GLib.Markup.EscapeText (recipe.Title) + "</b></big>";
+			lbAverageRating.Text = recipe.AverageRating.ToString("0.00");
+			lbDifficulty.Text = recipe.Difficulty.ToString ();
+			lbTime.Text = recipe.PreparationTime.ToString ();
+			tvViewRecipe.Buffer.Text = string.Join ("\n", recipe.Directions.ToArray ());
+			if (recipe.Picture != null)
+				imgRecipe.Image = new Gtk.Image (new Gdk.Pixbuf (recipe.Picture).ScaleSimple (100, 100, Gdk.InterpType.Bilinear));
+			imgRecipe.Visible = recipe.Picture != null;
+			CheckIngredients ();
+		}
+
+		/// <summary>
+		/// One row an ingredient: the quantity times the servings, what the inventory holds of it and
+		/// its earliest expiry. Store and Consume need everything in stock.
+		/// </summary>
+		void CheckIngredients ()
+		{
+			bool inStock = true;
+			ingredientStorage.Clear ();
+			foreach (KeyValuePair<Ingredient, double> pair in recipe.Ingredients) {
+				IngredientAdapter row = new IngredientAdapter (pair.Key, pair.Value * sbMultiplier.Value);
+				double stored = 0;
+				FoodItem earliest = null;
+				foreach (FoodItem item in fooditemsStorage) {
+					if (Ingredient.Compare (item.Ingredient, pair.Key)) {
+						stored += item.Quantity;
+						if (earliest == null || item.ExpirationDate < earliest.ExpirationDate)
+							earliest = item;
+					}
+				}
+				row.Storage = stored + " g in stock";
+				row.Expiration = earliest == null ? string.Empty : "expires " + earliest.ExpirationDate.ToShortDateString ();
+				inStock &= stored >= row.Quantity;
+				ingredientStorage.AddNode (row);
+			}
+			btnConsume.Sensitive = inStock;
+			btnStore.Sensitive = inStock;
 		}
 		#endregion
 		#region IActivity

@@ -5,6 +5,8 @@ using Gtk;
 
 namespace Cyvatix.Activities.Cookbook
 {
+	using Person = Cyvatix.BusinessLogic.Person;
+
 	[CyvatixActivityAttribute ("Select users", true)]
 	public partial class UserSelector : Gtk.Dialog, IActivity
 	{
@@ -25,6 +27,25 @@ namespace Cyvatix.Activities.Cookbook
 		public UserSelector ()
 		{
 			this.Build ();
+			nvUsers.NodeStore = userStorage;
+			nvSelectedUsers.NodeStore = userSelectedStorage;
+			nvUsers.AppendColumn ("Users", new CellRendererText (), allNameFunc);
+			nvSelectedUsers.AppendColumn ("Selected users", new CellRendererText (), selectedNameFunc);
+			nvSelectedUsers.AppendColumn ("Eaten (%)", new CellRendererText (), selectedPercentageFunc);
+			foreach (Person person in Person.ListUsers ())
+				userStorage.AddNode (new PersonAdapter (person));
+			checkSelectedPeople ();
+		}
+
+		/// <summary>
+		/// Each chosen person with the share entered for them.
+		/// </summary>
+		public Dictionary<Person, double> GetUsers ()
+		{
+			users = new Dictionary<Person, double> ();
+			foreach (PersonAdapter node in userSelectedStorage)
+				users [node.Person] = node.PercentageEaten;
+			return users;
 		}
 
 		private void checkSelectedPeople ()

@@ -357,7 +357,7 @@ namespace Cyvatix.Activities.Cookbook {
             this.GtkScrolledWindow.Name = "GtkScrolledWindow";
             this.GtkScrolledWindow.ShadowType = Gtk.ShadowType.In;
             // Container child GtkScrolledWindow.Gtk.Container+ContainerChild
-            this.nvRecipes = new Gtk.NodeView();
+            this.nvRecipes = new Gtk.NodeView(this.recipeStorage);
             this.nvRecipes.TooltipMarkup = "Displaying search results";
             this.nvRecipes.CanFocus = true;
             this.nvRecipes.Name = "nvRecipes";

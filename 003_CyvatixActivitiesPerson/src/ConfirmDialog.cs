@@ -9,8 +9,8 @@ namespace Cyvatix.Activities.Person
 		{
 			// Build must run first, because it creates label1, which Content writes to.
 			this.Build ();
-			this.Content = "Are you sure you want to delete the exercise";
-			this.DialogTitle = "Delete exercise";
+			this.Content = content;
+			this.DialogTitle = title;
 
 		}
 		

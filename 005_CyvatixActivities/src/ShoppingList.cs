@@ -23,6 +23,8 @@ namespace Cyvatix.Activities.ShoppingList
 		{
 			this.Build();
 			TestView();
+			// The lists show as soon as the owner opens the panel.
+			exShoppingList.Activate ();
 			btClear.Clicked += OnClearClicked;
 			// Edit makes the quantities editable, and again read-only.
 			btEdit.Clicked += delegate { quantityCell.Editable = !quantityCell.Editable; };

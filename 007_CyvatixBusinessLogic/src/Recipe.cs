@@ -472,7 +472,9 @@ namespace Cyvatix.BusinessLogic
                 {
                     if (Ingredient.Compare(fItem.Ingredient, ingredient) && fItem.ConsumedBy == null)
                     {
-                        fItem.Split(gramsRequired * servingsMultiplier);
+                        // Consume takes the whole item when it holds no more than is needed,
+                        // where Split would throw.
+                        fItem.Consume(null, gramsRequired * servingsMultiplier);
                         fItem.Save();
                         break;
                     }
