@@ -55,6 +55,17 @@ namespace Cyvatix.Tools {
 
             return amount;
         }
+
+        /// <summary>
+        /// The stored ingredient with this long description, else a new one of that name, as
+        /// cooking a recipe finds its ingredient.
+        /// </summary>
+        protected Ingredient FindIngredient(String name) {
+            Ingredient ingredient = Ingredient.GetByLongDescription(name);
+            if (ingredient != null)
+                return ingredient;
+            return new Ingredient(name);
+        }
     }
 
     public class MealMasterFormat : RecipeImporter {
@@ -62,6 +73,7 @@ namespace Cyvatix.Tools {
             String filepath, line, categoryLine, titleLine;
             int recipeCounter = 0;
             bool inRecipe = false;
+            bool newParagraph = true;
 
             List<String> directionList = new List<String>();
 
@@ -92,38 +104,40 @@ namespace Cyvatix.Tools {
                     // read and added.
                     inRecipe = true;
                     recipeCounter++;
-                    directionList.Clear();
+                    directionList = new List<String>();
 
                 } else if (line.Equals("-----") && inRecipe) {
-                    // The same list instance is assigned to every recipe and cleared at the next
-                    // opening, so all recipes share one list.
+                    // Each recipe gets its own list; a new one is made at the next opening.
                     importedRecipes[recipeCounter - 1].Directions = directionList;
                     inRecipe = false;
                 } else if (inRecipe) {
                     // Recipe data lines !!
 
                     if (line.IndexOf("Title:") == 6) {
-                        // Title text starts 13 characters in: "Title:" at column 6 plus its 6
-                        // characters plus one space. Lines shorter than that throw.
-                        titleLine = line.Substring("Title:".Length + 7);
+                        // Title text follows "Title:" at column 6.
+                        titleLine = line.Substring("Title:".Length + 6).Trim();
                         importedRecipes.Add(new Recipe(titleLine));
                     } else if (line.IndexOf("Categories:") == 1) {
                         categoryLine = line.Substring(13);
                         var charDelimiter = new char[] {','};
-                        // Spaces are removed before splitting, so "Main dish, Meat" becomes
-                        // "Maindish" and "Meat".
-                        var categories = categoryLine.Replace(" ", "").Split(charDelimiter);
+                        // Each category is trimmed, so "Main dish, Meat" gives "Main dish" and "Meat".
+                        var categories = categoryLine.Split(charDelimiter);
                         var categoriesList = new List<String>();
 
                         for (int i = 0; i < categories.Length; i++)
-                            categoriesList.Add(categories[i]);
+                            categoriesList.Add(categories[i].Trim());
 
                         importedRecipes[recipeCounter - 1].Categories = categoriesList;
                     } else if (line.IndexOf("Yield:") == 6) {
                         var servingsArray = SortYieldArray(line);
 
                         // A two-number yield is averaged, e.g. "Yield: 4 6" gives 5. A yield with
-                        // no number leaves the array empty and index 0 throws.
+                        // no number is reported and leaves the servings unset.
+                        if (servingsArray.Length == 0) {
+                            OnRaiseImportEvent(new RecipeImporterEventArgs(filepath + ": servings parse error, " + line.Trim(),
+                                                                           RecipeImporterEventArgs.EventCode.ServingsParseError));
+                            continue;
+                        }
                         if (servingsArray.Length == 2)
                             servingsArray[0] = ((double.Parse(servingsArray[0]) + double.Parse(servingsArray[1])) / 2).ToString();
 
@@ -134,10 +148,8 @@ namespace Cyvatix.Tools {
                         var numberFound = false;
                         int characterIndex = 0;
                         foreach (char c in line) {
-                            // The conditions together only hold from index 8 on, and the loop
-                            // breaks as soon as index 8 is passed without a digit, so only the
-                            // character at index 8 is tested.
-                            if (((Char.IsDigit(c) & characterIndex > 1 & characterIndex > 7))) {
+                            // An ingredient line has its quantity in the first seven columns.
+                            if (Char.IsDigit(c) & characterIndex < 7) {
                                 numberFound = true;
                                 break;
                             } else if (characterIndex > 7) {
@@ -148,26 +160,24 @@ namespace Cyvatix.Tools {
                         }
        
                         if (numberFound) {
-                            // Requires at least 39 characters; shorter lines throw
-                            // ArgumentOutOfRangeException.
-                            var str2 = line.Substring(12, 27);
-                        
-                        } else {
-
-
-                            // Directions Parser
-                            var directions = line;
-
-                            // Reads ahead until a blank or one-character line, or end of file;
-                            // only the first line of the paragraph is kept as a direction, and the
-                            // consumed lines are never examined as delimiters.
-                            while (line != null && line.Length > 1) {
-                                line = str.ReadLine();
+                            // Quantity in columns 0-6, unit in 8-9, the ingredient from column 11.
+                            var quantity = line.Substring(0, Math.Min(7, line.Length)).Split(new char[] {' '}, StringSplitOptions.RemoveEmptyEntries);
+                            var name = line.Length > 11 ? line.Substring(11).Trim() : String.Empty;
+                            try {
+                                importedRecipes[recipeCounter - 1].Ingredients[FindIngredient(name)] = ParseQuantity(quantity);
+                            } catch (FormatException) {
+                                OnRaiseImportEvent(new RecipeImporterEventArgs(filepath + ": quantity parse error, " + line.Trim(),
+                                                                               RecipeImporterEventArgs.EventCode.QuantityParseError));
                             }
-
-                            directionList.Add(directions);
-
-                       
+                        } else if (line.Trim().Length == 0) {
+                            newParagraph = true;
+                        } else {
+                            // Directions Parser: the lines of a paragraph make one direction.
+                            if (newParagraph || directionList.Count == 0)
+                                directionList.Add(line.Trim());
+                            else
+                                directionList[directionList.Count - 1] += " " + line.Trim();
+                            newParagraph = false;
                         }
                     }
 
@@ -177,9 +187,9 @@ namespace Cyvatix.Tools {
 
             Console.WriteLine("Done, " + recipeCounter + " recipes counted");
 
-            Recipe tmpRecipe = new Recipe("HEJSA");
-
-            return tmpRecipe;
+            if (importedRecipes.Count == 0)
+                return null;
+            return importedRecipes[0];
         }
 
         private String[] SortYieldArray(String s) {
@@ -241,16 +251,12 @@ namespace Cyvatix.Tools {
             if (servingsNode != null) {
                 // Ranges such as "4-6" or "4 to 6" are split; the upper bound is used as servings.
                 // An unparsable value raises an event and leaves Servings unset.
-                String[] servings = servingsNode.InnerText.ToUpper().Replace(" ", "").Split(new string[] {"-", "TO"}, StringSplitOptions.RemoveEmptyEntries);
+                String[] servings = servingsNode.InnerText.ToUpper().Split(new string[] {"-", "TO"}, StringSplitOptions.RemoveEmptyEntries);
 
                 try {
-                    // Passing the whole array when it has no range lets ParseQuantity read mixed
-                    // numbers, but the spaces were already removed, so "1 1/2" arrives as "11/2".
-                    if (servings.Length > 1)
-                        recipe.Servings = ParseQuantity(new String[] {servings[servings.Length-1]} );
-                    else
-                        recipe.Servings = ParseQuantity(servings);
-
+                    // The bound is split on spaces, so ParseQuantity reads a mixed number such as
+                    // "1 1/2".
+                    recipe.Servings = ParseQuantity(servings[servings.Length-1].Split(new char[] {' '}, StringSplitOptions.RemoveEmptyEntries));
                 } catch {
                     OnRaiseImportEvent(new RecipeImporterEventArgs(filepath + ": servings parse error, " + servings[0],
                                                                    RecipeImporterEventArgs.EventCode.ServingsParseError));
@@ -263,8 +269,7 @@ namespace Cyvatix.Tools {
 
             foreach (XmlNode cat in doc.SelectNodes("recipeml/recipe/head/categories/cat"))
                 categories.Add(cat.InnerText);
-                
-            
+            recipe.Categories = categories;
 
             //INGREDIENTS
             foreach (XmlNode ing in doc.SelectNodes("recipeml/recipe/ingredients/ing")) {
@@ -277,13 +282,13 @@ namespace Cyvatix.Tools {
                     unitNode = amount.SelectSingleNode("unit");
 
                     if (quantityNode != null) {
-                        // Dots and double quotes are stripped before the split, so "1.5" becomes
-                        // "15".
-                        String[] quantity = quantityNode.InnerText.Replace(".", "").Replace("\"", "").Split(new char[] {' '}, StringSplitOptions.RemoveEmptyEntries);
+                        // Double quotes are stripped before the split; "1 1/2" gives {"1", "1/2"}.
+                        String[] quantity = quantityNode.InnerText.Replace("\"", "").Split(new char[] {' '}, StringSplitOptions.RemoveEmptyEntries);
 
                         if (quantity != null)
                             if (quantity.Length > 0) {
                                 try {
+                                    recipe.Ingredients[FindIngredient(ing.SelectSingleNode("item").InnerText.Trim())] = ParseQuantity(quantity);
                                 } catch (FormatException) {
                                     OnRaiseImportEvent(new RecipeImporterEventArgs(filepath + ": quantity parse error, " + quantity[0],
                                                                                    RecipeImporterEventArgs.EventCode.QuantityParseError));
@@ -311,6 +316,7 @@ namespace Cyvatix.Tools {
                         directions.Add(direction);
                 }
             }
+            recipe.Directions = directions;
 
             return recipe;
         }
