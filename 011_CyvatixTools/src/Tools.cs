@@ -185,6 +185,7 @@ namespace Cyvatix.Tools {
                 }
             }
 
+            str.Close();
             Console.WriteLine("Done, " + recipeCounter + " recipes counted");
 
             if (importedRecipes.Count == 0)

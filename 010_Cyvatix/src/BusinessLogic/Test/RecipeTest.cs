@@ -144,5 +144,25 @@ namespace Cyvatix.BusinessLogic.Test
             }
         }
 
+
+        /// <summary>
+        /// Cooking takes the whole item when it holds just what the recipe needs.
+        /// </summary>
+        [Test]
+        public void CookUsesUpAnItemHoldingExactlyTheQuantity()
+        {
+            Ingredient butter = Ingredient.GetByLongDescription("Butter, salted");
+            new FoodItem(34, butter, DateTime.Today.AddDays(5), false).Save();
+            Recipe recipe = new Recipe("Melted butter");
+            recipe.Ingredients.Add(butter, 34);
+            recipe.Save();
+
+            recipe.Cook(1).Save();
+
+            List<FoodItem> foodItems = new List<FoodItem>(FoodItem.ListFoodItems());
+            Assert.AreEqual(1, foodItems.Count);
+            Assert.AreEqual("Melted butter", foodItems[0].Ingredient.LongDescription);
+            Assert.AreEqual(34, foodItems[0].Quantity);
+        }
      }
 }
