@@ -512,6 +512,7 @@ namespace Cyvatix.Activities.Cookbook
 			// times while a number is typed.
 			this.sbMultiplier.TextInserted += new Gtk.TextInsertedHandler (this.OnSbMultiplierChanged);
 			this.sbMultiplier.Activated += new System.EventHandler (this.OnSbMultiplierChanged);
+			this.sbMultiplier.ValueChanged += new System.EventHandler (this.OnSbMultiplierChanged);
 			this.btnStar1.Clicked += new System.EventHandler (this.RateRecipe);
 			this.btnStar2.Clicked += new System.EventHandler (this.RateRecipe);
 			this.btnStar3.Clicked += new System.EventHandler (this.RateRecipe);

@@ -154,8 +154,8 @@ namespace Cyvatix.Activities.Cookbook
 		}
 		
 		/// <summary>
-		/// Wired to both TextInserted and Activated, so typing and pressing Enter each recompute
-		/// the ingredient view.
+		/// Wired to TextInserted, Activated and ValueChanged, so typing, pressing Enter and leaving
+		/// the box each recompute the ingredient view.
 		/// </summary>
 		protected virtual void OnSbMultiplierChanged(object sender, System.EventArgs e)
 		{

@@ -467,16 +467,20 @@ namespace Cyvatix.BusinessLogic
                 double gramsRequired = pair.Value;
                 Ingredient ingredient = pair.Key;
 
-                //Find the first available ingredient and consume it.
+                //Consume the available items in turn until the required quantity is covered.
+                double gramsLeft = gramsRequired * servingsMultiplier;
                 foreach (FoodItem fItem in foodItems)
                 {
                     if (Ingredient.Compare(fItem.Ingredient, ingredient) && fItem.ConsumedBy == null)
                     {
+                        double held = fItem.Quantity;
                         // Consume takes the whole item when it holds no more than is needed,
                         // where Split would throw.
-                        fItem.Consume(null, gramsRequired * servingsMultiplier);
+                        fItem.Consume(null, gramsLeft);
                         fItem.Save();
-                        break;
+                        gramsLeft -= held;
+                        if (gramsLeft <= 0)
+                            break;
                     }
                 }
 

@@ -98,8 +98,9 @@ namespace Cyvatix.Test
       Assert.IsFalse(Field<Button>(viewer, "btnStore").Sensitive);
 
       SpinButton servings = Field<SpinButton>(viewer, "sbMultiplier");
-      servings.Value = 2;
-      servings.Activate();
+      // A number typed and left with Tab: the value follows the text after it is inserted.
+      servings.Text = "2";
+      servings.Update();
       Assert.AreEqual(400, Nodes<IngredientAdapter>(viewer, "ingredientStorage")[0].Quantity);
 
       Button picture = Field<Button>(viewer, "imgRecipe");

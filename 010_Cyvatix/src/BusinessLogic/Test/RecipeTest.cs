@@ -164,5 +164,33 @@ namespace Cyvatix.BusinessLogic.Test
             Assert.AreEqual("Melted butter", foodItems[0].Ingredient.LongDescription);
             Assert.AreEqual(34, foodItems[0].Quantity);
         }
+
+        /// <summary>
+        /// Cooking takes what the recipe needs from the matching items in turn, as the viewer adds
+        /// them up, and leaves the rest in the last one.
+        /// </summary>
+        [Test]
+        public void CookTakesFromMatchingItemsUntilCovered()
+        {
+            Ingredient butter = Ingredient.GetByLongDescription("Butter, salted");
+            foreach (FoodItem item in FoodItem.ListFoodItems())
+                if (Ingredient.Compare(item.Ingredient, butter))
+                    item.Consume(null);
+            FoodItem small = new FoodItem(20, butter, DateTime.Today.AddDays(5), false);
+            small.Save();
+            FoodItem large = new FoodItem(230, butter, DateTime.Today.AddDays(5), false);
+            large.Save();
+            Recipe recipe = new Recipe("Browned butter");
+            recipe.Ingredients.Add(butter, 100);
+            recipe.Save();
+
+            recipe.Cook(1).Save();
+
+            List<FoodItem> butterLeft = new List<FoodItem>(FoodItem.ListFoodItems()).FindAll(
+                item => Ingredient.Compare(item.Ingredient, butter));
+            Assert.AreEqual(1, butterLeft.Count);
+            Assert.AreEqual(large.Id, butterLeft[0].Id);
+            Assert.AreEqual(150, butterLeft[0].Quantity);
+        }
      }
 }
