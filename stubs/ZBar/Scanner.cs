@@ -3,6 +3,7 @@
 // the device path as a text stream, one scanned symbol a line ("EAN13 5701234567890"), and raises
 // BarScanned on the GTK thread, each code once until ResetLastItemScanned. No video is shown.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 
@@ -56,8 +57,16 @@ namespace ZBar
 
 	public class Scanner : Gtk.DrawingArea
 	{
-		// Each Open starts a new reading; lines of an earlier one are dropped.
-		private volatile int reading;
+		// One reader runs per device until its stream ends, so that no reader left blocked from an
+		// earlier Open takes a line. It hands each line to the scanner that has the device open
+		// when the line is handled, and drops it when none has.
+		private class Reader
+		{
+			public Scanner Scanner;
+		}
+
+		private static readonly Dictionary<string, Reader> readers = new Dictionary<string, Reader> ();
+		private Reader source;
 		private string lastScanned;
 
 		public event EventHandler<BarScannedArgs> BarScanned;
@@ -70,15 +79,22 @@ namespace ZBar
 		public void Open (string devicePath)
 		{
 			Close ();
-			int current = reading;
-			Thread reader = new Thread (delegate () { Read (devicePath, current); });
-			reader.IsBackground = true;
-			reader.Start ();
+			lock (readers) {
+				if (!readers.TryGetValue (devicePath, out source)) {
+					Reader reader = source = readers [devicePath] = new Reader ();
+					Thread thread = new Thread (delegate () { Read (devicePath, reader); });
+					thread.IsBackground = true;
+					thread.Start ();
+				}
+			}
+			source.Scanner = this;
 		}
 
 		public void Close ()
 		{
-			reading++;
+			if (source != null && source.Scanner == this)
+				source.Scanner = null;
+			source = null;
 		}
 
 		public void ResetLastItemScanned ()
@@ -86,30 +102,37 @@ namespace ZBar
 			lastScanned = null;
 		}
 
-		private void Read (string devicePath, int current)
+		private static void Read (string devicePath, Reader reader)
 		{
 			try {
 				using (StreamReader input = new StreamReader (devicePath)) {
 					string line;
-					while ((line = input.ReadLine ()) != null && current == reading) {
+					while ((line = input.ReadLine ()) != null) {
 						string scanned = line;
-						OnGtkThread (current, delegate { Scan (scanned); });
+						OnGtkThread (reader, delegate (Scanner scanner) { scanner.Scan (scanned); });
 					}
 				}
-				OnGtkThread (current, delegate {
-					if (Stopped != null)
-						Stopped (this, EventArgs.Empty);
+				Ended (devicePath, reader, delegate (Scanner scanner) {
+					if (scanner.Stopped != null)
+						scanner.Stopped (scanner, EventArgs.Empty);
 				});
 			} catch (Exception e) {
-				OnGtkThread (current, delegate { RaiseError (e.Message); });
+				Ended (devicePath, reader, delegate (Scanner scanner) { scanner.RaiseError (e.Message); });
 			}
 		}
 
-		private void OnGtkThread (int current, System.Action action)
+		private static void Ended (string devicePath, Reader reader, System.Action<Scanner> action)
+		{
+			lock (readers)
+				readers.Remove (devicePath);
+			OnGtkThread (reader, action);
+		}
+
+		private static void OnGtkThread (Reader reader, System.Action<Scanner> action)
 		{
 			Gtk.Application.Invoke (delegate {
-				if (current == reading)
-					action ();
+				if (reader.Scanner != null)
+					action (reader.Scanner);
 			});
 		}
 

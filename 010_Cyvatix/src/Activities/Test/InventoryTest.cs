@@ -107,21 +107,30 @@ namespace Cyvatix.Test
     public void RegistersByBarCode()
     {
       var registration = (FoodRegistrationActivity)window.PushActivity("Food registration");
-      ZBar.Scanner scanner = Field<ZBar.Scanner>(registration, "scanner");
-      File.WriteAllText("video7", "EAN13 5701234567890\n");
+      File.Delete("video7");
+      System.Diagnostics.Process.Start("mkfifo", "video7").WaitForExit();
 
       Answer<IngredientSelector>(d => Pick(d, "Butter, salted", 0));
-      scanner.Open(Path.GetFullPath("video7"));
-      WaitFor(() => Nodes<Cyvatix.Activities.FoodRegistration.FoodItemAdapter>(registration, "foodList").Count == 1);
-      Field<SpinButton>(registration, "QuantitySpinbutton").Value = 250;
-      BarCode code = BarCode.Find("5701234567890", BarCodeType.EAN13);
-      Assert.AreEqual("Butter, salted", code.Ingredient.LongDescription);
-      Assert.AreEqual(250, code.Quantity);
+      Field<ZBar.Scanner>(registration, "scanner").Open(Path.GetFullPath("video7"));
+      using (StreamWriter device = new StreamWriter("video7"))
+      {
+        device.AutoFlush = true;
+        device.WriteLine("EAN13 5701234567890");
+        WaitFor(() => Nodes<Cyvatix.Activities.FoodRegistration.FoodItemAdapter>(registration, "foodList").Count == 1);
+        Field<SpinButton>(registration, "QuantitySpinbutton").Value = 250;
+        BarCode code = BarCode.Find("5701234567890", BarCodeType.EAN13);
+        Assert.AreEqual("Butter, salted", code.Ingredient.LongDescription);
+        Assert.AreEqual(250, code.Quantity);
 
-      Field<Button>(registration, "ClearBarCodeButton").Click();
-      scanner.Open(Path.GetFullPath("video7"));
-      WaitFor(() => Nodes<Cyvatix.Activities.FoodRegistration.FoodItemAdapter>(registration, "foodList").Count == 2);
-      Assert.AreEqual(250, Nodes<Cyvatix.Activities.FoodRegistration.FoodItemAdapter>(registration, "foodList")[1].Quantity);
+        // Leaving and coming back opens the device again, and the next code reaches the new screen.
+        Answer<SaveDialog>(d => d.Respond(ResponseType.Apply));
+        window.PopActivity();
+        registration = (FoodRegistrationActivity)window.PushActivity("Food registration");
+        Field<ZBar.Scanner>(registration, "scanner").Open(Path.GetFullPath("video7"));
+        device.WriteLine("EAN13 5701234567890");
+        WaitFor(() => Nodes<Cyvatix.Activities.FoodRegistration.FoodItemAdapter>(registration, "foodList").Count == 1);
+        Assert.AreEqual(250, Nodes<Cyvatix.Activities.FoodRegistration.FoodItemAdapter>(registration, "foodList")[0].Quantity);
+      }
     }
 
     [Test]
