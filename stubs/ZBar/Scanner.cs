@@ -105,7 +105,7 @@ namespace ZBar
 		private static void Read (string devicePath, Reader reader)
 		{
 			try {
-				using (StreamReader input = new StreamReader (devicePath)) {
+				using (StreamReader input = new StreamReader (new FileStream (devicePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))) {
 					string line;
 					while ((line = input.ReadLine ()) != null) {
 						string scanned = line;
