@@ -61,8 +61,9 @@ namespace Cyvatix.Activities.Administration
 		private void HandleShown(object sender, System.EventArgs e) 
 		{
 			// Build calls ShowAll on every child, so the create form has to be hidden again here
-			// each time the screen is shown.
+			// each time the screen is shown, and the button that opens it made usable again.
 			CreatePersonTable.Hide();
+			CreateNewUser.Sensitive = true;
 			Login();
 		}
 		

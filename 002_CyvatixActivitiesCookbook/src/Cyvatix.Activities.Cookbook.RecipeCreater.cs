@@ -592,9 +592,8 @@ namespace Cyvatix.Activities.Cookbook
 			this.tvDirections.KeyReleaseEvent += new Gtk.KeyReleaseEventHandler (this.OnTvDirectionsKeyReleaseEvent);
 			this.btnAddIngredient.Clicked += new System.EventHandler (this.OnAddIngredient);
 			this.btnRemoveIngredient.Clicked += new System.EventHandler (this.OnBtnRemoveIngredientClicked);
-			// Picture loading is tied to CurrentFolderChanged, not a file-selection signal;
-			// OnSelectPictureClick therefore runs whenever the chooser's folder changes.
-			this.fcbPicture.CurrentFolderChanged += new System.EventHandler (this.OnSelectPictureClick);
+			// The picture is loaded when a file is chosen, whichever folder it lies in.
+			this.fcbPicture.FileSet += new System.EventHandler (this.OnSelectPictureClick);
 			this.btnCancel.Clicked += new System.EventHandler (this.OnCancelClick);
 			// Handlers are connected last, after every widget exists, so no handler fires against
 			// a half-built form during setup.

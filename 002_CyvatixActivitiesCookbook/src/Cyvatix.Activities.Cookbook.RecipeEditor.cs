@@ -612,9 +612,9 @@ namespace Cyvatix.Activities.Cookbook
 			this.tvDirections.KeyReleaseEvent += new global::Gtk.KeyReleaseEventHandler (this.OnTvDirectionsKeyReleaseEvent);
 			this.btnAddIngredient.Clicked += new global::System.EventHandler (this.OnAddIngredient);
 			this.btnRemoveIngredient.Clicked += new global::System.EventHandler (this.OnDeleteIngredientClick);
-			// The picture is loaded on CurrentFolderChanged. OnSelectPictureClick returns early
+			// The picture is loaded when a file is chosen. OnSelectPictureClick returns early
 			// when no file name is set yet.
-			this.fcbPicture.CurrentFolderChanged += new global::System.EventHandler (this.OnSelectPictureClick);
+			this.fcbPicture.FileSet += new global::System.EventHandler (this.OnSelectPictureClick);
 			this.btnCancel.Clicked += new global::System.EventHandler (this.OnCancelClick);
 			this.btnNewSave.Clicked += new global::System.EventHandler (this.OnBtnNewSaveClicked);
 			this.btnSave.Clicked += new global::System.EventHandler (this.OnSaveClicked);

@@ -180,12 +180,18 @@ namespace Cyvatix.Activities.Cookbook
 	            for (int x  =  0; x < stream.Length; x++) {
 	            	byteArray[x] = (byte) stream.ReadByte();
 	            }
-				//opretter billed objektet
-				Gdk.Pixbuf img = new Gdk.Pixbuf(byteArray);
-				//sætte png ikonet til et thumbnail
-				img = img.ScaleSimple(100, 100, Gdk.InterpType.Bilinear);
-				// Sætter png ikonets billed
-				imgRecipe.Pixbuf = img;
+				try {
+					//opretter billed objektet
+					Gdk.Pixbuf img = new Gdk.Pixbuf(byteArray);
+					//sætte png ikonet til et thumbnail
+					img = img.ScaleSimple(100, 100, Gdk.InterpType.Bilinear);
+					// Sætter png ikonets billed
+					imgRecipe.Pixbuf = img;
+				} catch (GLib.GException) {
+					// A file that is no picture is neither shown nor saved with the recipe.
+					byteArray = null;
+					imgRecipe.Pixbuf = null;
+				}
 			}
 		}
 

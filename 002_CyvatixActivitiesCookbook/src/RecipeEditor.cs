@@ -174,11 +174,18 @@ namespace Cyvatix.Activities.Cookbook
 			// Reads the file one byte at a time, as many bytes as its length at open.
 			for (int x = 0; x < stream.Length; x++)
 				byteArray [x] = (byte)stream.ReadByte ();
+			stream.Close ();
 
-			Pixbuf pixbuf = new Pixbuf (byteArray);
-			// The picture is always shown at 100 by 100 pixels, whatever its aspect ratio.
-			pixbuf = pixbuf.ScaleSimple (100, 100, InterpType.Bilinear);
-			imgRecipe.Pixbuf = pixbuf;
+			try {
+				Pixbuf pixbuf = new Pixbuf (byteArray);
+				// The picture is always shown at 100 by 100 pixels, whatever its aspect ratio.
+				pixbuf = pixbuf.ScaleSimple (100, 100, InterpType.Bilinear);
+				imgRecipe.Pixbuf = pixbuf;
+			} catch (GLib.GException) {
+				// A file that is no picture is neither shown nor saved with the recipe.
+				byteArray = null;
+				imgRecipe.Pixbuf = null;
+			}
 
 		}
 

@@ -118,6 +118,8 @@ namespace Cyvatix.Activities.Cookbook
 			imgRecipe.NoShowAll = true;
 			imgRecipe.Clicked += ShowBigVersion;
 			bxBottom.PackEnd (imgRecipe, false, false, 0);
+			// Closing the big picture only hides it, so the next click shows it again.
+			w.DeleteEvent += delegate (object o, DeleteEventArgs args) { args.RetVal = w.HideOnDelete (); };
 		}
 		#endregion
 		
@@ -304,7 +306,8 @@ namespace Cyvatix.Activities.Cookbook
 			// Always 500x500, so a non-square picture is stretched.
 			temp = temp.ScaleSimple(500, 500, Gdk.InterpType.Bilinear);
 			imgRecipeBigVersion.Pixbuf = temp;
-			w.Add(imgRecipeBigVersion);
+			if (imgRecipeBigVersion.Parent == null)
+				w.Add(imgRecipeBigVersion);
 			w.ShowAll();
 			
 		}

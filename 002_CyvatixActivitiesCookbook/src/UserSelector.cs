@@ -64,13 +64,9 @@ namespace Cyvatix.Activities.Cookbook
 		protected virtual void OnAddUserClick (object sender, System.EventArgs e)
 		{
 			if (nvUsers.NodeSelection.SelectedNode != null) {
-				// The same node object is reused rather than copied, so setting the percentage
-				// here also changes it on the node in the left list.
 				PersonAdapter pnode = ((PersonAdapter)nvUsers.NodeSelection.SelectedNode);
-				pnode.PercentageEaten = sbProcentageEaten.Value;
-				// Nothing stops the same node from being added twice; each click adds another
-				// entry.
-				userSelectedStorage.AddNode (pnode);
+				// Each click adds an entry of its own, with the share entered for it.
+				userSelectedStorage.AddNode (new PersonAdapter (pnode.Person, sbProcentageEaten.Value));
 				checkSelectedPeople ();
 			}
 		}

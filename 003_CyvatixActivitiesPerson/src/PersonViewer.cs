@@ -455,9 +455,9 @@ namespace Cyvatix.Activities.Person
 						{
 							ExerciseAdapter exAdap= (ExerciseAdapter) node;
 							CellRendererText crt= (CellRendererText) cell;
-							// Shows only the Hours and Minutes parts of Duration. For example, 1
-							// hour 30 minutes renders as "Hours: 1 and minutes: 30".
-							crt.Text= "Hours: "+exAdap.Duration.Hours+" and minutes: "+exAdap.Duration.Minutes;
+							// Whole hours, days included, and the minutes. For example, 1 hour 30
+							// minutes renders as "Hours: 1 and minutes: 30".
+							crt.Text= "Hours: "+(int)exAdap.Duration.TotalHours+" and minutes: "+exAdap.Duration.Minutes;
 						});
 			
 			this.ExerciseView.AppendColumn
@@ -494,9 +494,8 @@ namespace Cyvatix.Activities.Person
 			// cleared rather than left holding the previous user's values.
 			if (owner.CurrentUser!=null) {
 				currentUser = owner.CurrentUser;
-				// FullName is inserted into markup as is, so characters that are special in Pango
-				// markup affect how the text is parsed.
-				this.lbFullName.Markup = "<b><big>" + currentUser.FullName + "</big></b>";
+				// FullName is escaped, so a name with & or < shows as typed.
+				this.lbFullName.Markup = "<b><big>" + GLib.Markup.EscapeText (currentUser.FullName) + "</big></b>";
 				this.lbUserName.Text = currentUser.UserName;
 				this.lbDateBirth.Text = currentUser.BirthDate.ToShortDateString();
 				this.lbWeight.Text = currentUser.Weight.ToString() + " kg.";

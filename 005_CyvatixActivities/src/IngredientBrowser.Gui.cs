@@ -233,7 +233,8 @@ namespace Cyvatix.Activities {
 			w30.Expand = false;
 			w30.Fill = false;
 			// Container child bxMain2.Gtk.Box+BoxChild
-			this.ingredientviewer1 = null;
+			this.ingredientviewer1 = new global::Cyvatix.Activities.IngredientViewer();
+			this.ingredientviewer1.Name = "ingredientviewer1";
 			this.bxMain2.Add(this.ingredientviewer1);
 			global::Gtk.Box.BoxChild w31 = ((global::Gtk.Box.BoxChild)(this.bxMain2[this.ingredientviewer1]));
 			w31.Position = 3;

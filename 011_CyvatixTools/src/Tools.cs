@@ -259,7 +259,7 @@ namespace Cyvatix.Tools {
                     // "1 1/2".
                     recipe.Servings = ParseQuantity(servings[servings.Length-1].Split(new char[] {' '}, StringSplitOptions.RemoveEmptyEntries));
                 } catch {
-                    OnRaiseImportEvent(new RecipeImporterEventArgs(filepath + ": servings parse error, " + servings[0],
+                    OnRaiseImportEvent(new RecipeImporterEventArgs(filepath + ": servings parse error, " + servingsNode.InnerText,
                                                                    RecipeImporterEventArgs.EventCode.ServingsParseError));
                 }
 

@@ -45,6 +45,13 @@ namespace Cyvatix.Test
       AdministrationActivity admin = LogIn("<admin-password>", ResponseType.Ok);
       Button save = Field<Button>(admin, "SaveNewUserButton");
       Field<Button>(admin, "CreateNewUser").Click();
+      // Another screen on top and gone again hides the form; the button opens it again.
+      window.PushActivity("Cookbook");
+      Answer<LoginDialog>(d => { Field<Entry>(d, "passwordEntry").Text = "<admin-password>"; d.Respond(ResponseType.Ok); });
+      window.PopActivity();
+      Assert.IsFalse(Field<Table>(admin, "CreatePersonTable").Visible);
+      Assert.IsTrue(Field<Button>(admin, "CreateNewUser").Sensitive);
+      Field<Button>(admin, "CreateNewUser").Click();
       Field<Entry>(admin, "FullNameEntry").Text = "Anna Kitchen";
       Assert.IsFalse(save.Sensitive);
       Field<Entry>(admin, "UserNameEntry").Text = "anna";

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using Gtk;
 using NUnit.Framework;
 using Cyvatix.Activities.Cookbook;
@@ -105,8 +106,19 @@ namespace Cyvatix.Test
 
       Button picture = Field<Button>(viewer, "imgRecipe");
       Assert.IsTrue(picture.Visible);
+      Gtk.Window big = Field<Gtk.Window>(viewer, "w");
+      List<string> warnings = new List<string>();
+      uint handler = GLib.Log.SetLogHandler("Gtk", GLib.LogLevelFlags.Warning, (domain, level, message) => warnings.Add(message));
       picture.Click();
       Assert.AreEqual(500, Field<Image>(viewer, "imgRecipeBigVersion").Pixbuf.Width);
+      // Closed and clicked again, the picture shows again in the same window.
+      Assert.IsTrue(big.ProcessEvent(Gdk.EventHelper.New(Gdk.EventType.Delete)));
+      Assert.IsFalse(big.Visible);
+      picture.Click();
+      picture.Click();
+      GLib.Log.RemoveLogHandler("Gtk", handler);
+      Assert.IsTrue(big.Visible);
+      Assert.IsEmpty(warnings);
     }
 
     [Test]
@@ -179,6 +191,13 @@ namespace Cyvatix.Test
       Answer<IngredientSelector>(d => Pick(d, "Butter, salted", 100));
       Field<Button>(creater, "btnAddIngredient").Click();
       Assert.IsTrue(save.Sensitive);
+      string notes = Path.GetFullPath("notes.txt"), picture = Path.GetFullPath("picture.png");
+      File.WriteAllText(notes, "Not a picture");
+      new Gdk.Pixbuf(Gdk.Colorspace.Rgb, false, 8, 20, 10).Save(picture, "png");
+      ChooseFile(Field<FileChooserButton>(creater, "fcbPicture"), notes);
+      Assert.IsNull(Field<Image>(creater, "imgRecipe").Pixbuf);
+      ChooseFile(Field<FileChooserButton>(creater, "fcbPicture"), picture);
+      Assert.AreEqual(100, Field<Image>(creater, "imgRecipe").Pixbuf.Width);
 
       Answer<ConfirmDialog>(d => d.Respond(ResponseType.Ok));
       save.Click();
@@ -191,6 +210,7 @@ namespace Cyvatix.Test
       Assert.AreEqual(new[] { "Sauce", "Quick", "Breakfast" }, created.Categories);
       Assert.AreEqual(new[] { "Melt the butter.", "Brown it." }, created.Directions);
       Assert.AreEqual(TimeSpan.FromMinutes(10), created.PreparationTime);
+      Assert.AreEqual(File.ReadAllBytes(picture), created.Picture);
       foreach (var ingredient in created.Ingredients)
         Assert.AreEqual("Butter, salted 100", ingredient.Key.LongDescription + " " + ingredient.Value);
       Assert.IsNull(Top<RecipeCreater>());
@@ -213,8 +233,12 @@ namespace Cyvatix.Test
       Field<Button>(viewer, "btnEditRecipe").Click();
       editor = Top<RecipeEditor>();
       Field<ComboBox>(editor, "cbxDifficulty").Active = (int)Difficulty.Hard;
+      string picture = Path.GetFullPath("picture.png");
+      new Gdk.Pixbuf(Gdk.Colorspace.Rgb, false, 8, 20, 10).Save(picture, "png");
+      ChooseFile(Field<FileChooserButton>(editor, "fcbPicture"), picture);
       Field<Button>(editor, "btnSave").Click();
       Assert.AreEqual(Difficulty.Hard, Recipe.GetByTitle("Shortbread, light").Difficulty);
+      Assert.AreEqual(File.ReadAllBytes(picture), Recipe.GetByTitle("Shortbread, light").Picture);
 
       Answer<ConfirmDialog>(d => d.Respond(ResponseType.Ok));
       Field<Button>(viewer, "btnDeleteRecipe").Click();

@@ -105,6 +105,16 @@ namespace Cyvatix.Test
           combo.SetActiveIter(iter);
     }
 
+    /// <summary>
+    /// Chooses a file with a file chooser button, as its dialog does when the file is opened.
+    /// </summary>
+    protected static void ChooseFile(FileChooserButton chooser, string file)
+    {
+      chooser.SetFilename(file);
+      WaitFor(() => chooser.Filename == file);
+      GLib.Signal.Emit(chooser, "file-set");
+    }
+
     protected void ChooseUser(string userName)
     {
       ComboBox users = Field<ComboBox>(window, "userCombobox");

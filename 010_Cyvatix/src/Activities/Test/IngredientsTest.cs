@@ -26,6 +26,8 @@ namespace Cyvatix.Test
     [Test]
     public void BrowsesByFoodGroupAndSearchesByName()
     {
+      CollectionAssert.AllItemsAreUnique(Names((IngredientsActivity)window.PushActivity("Ingredients")));
+      Assert.IsNotNull(Field<Cyvatix.Activities.IngredientViewer>(new Cyvatix.Activities.IngredientBrowser(), "ingredientviewer1"));
       IngredientsActivity ingredients = Open("Cheese, colby");
       IngredientAdapter colby = Nodes<IngredientAdapter>(ingredients, "ingredientStore")[0];
       Assert.AreEqual(new[] { "Cheese, colby" }, Names(ingredients));

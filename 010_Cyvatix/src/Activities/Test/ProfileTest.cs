@@ -54,11 +54,18 @@ namespace Cyvatix.Test
       PersonViewer profile = Open("testuser");
       Answer<RegisterExerciseDialog>(d =>
       {
-        Assert.IsFalse(Field<Button>(d, "btSaveExercise").Sensitive);
+        Button save = Field<Button>(d, "btSaveExercise");
+        Assert.IsFalse(save.Sensitive);
+        Field<ComboBox>(window, "userCombobox").Active = -1;
+        ChooseUser("testuser");
+        Assert.IsFalse(save.Sensitive, "a user without a sport");
+        Field<ComboBox>(window, "userCombobox").Active = -1;
         Select(Field<NodeView>(Field<ChooseSportsActivity>(d, "cs"), "nvSportsActivity"), 0);
+        Assert.IsFalse(save.Sensitive, "a sport without a user");
+        ChooseUser("testuser");
         Field<SpinButton>(d, "spbtHours").Value = 1;
         Field<SpinButton>(d, "spbtMinutes").Value = 30;
-        Field<Button>(d, "btSaveExercise").Click();
+        save.Click();
       });
       Field<Button>(profile, "btRegisterEx").Click();
 
@@ -71,7 +78,7 @@ namespace Cyvatix.Test
     [Test]
     public void EditsAndDeletesAnExerciseAfterConfirming()
     {
-      new Exercise(new SportsActivity("Rowing", 7), TimeSpan.FromMinutes(30), User("testuser"), DateTime.Today).Save();
+      new Exercise(new SportsActivity("Rowing", 7), new TimeSpan(26, 30, 0), User("testuser"), DateTime.Today).Save();
       PersonViewer profile = Open("testuser");
       NodeView exercises = Field<NodeView>(profile, "ExerciseView");
       Select(exercises, 0);
@@ -81,12 +88,12 @@ namespace Cyvatix.Test
         Field<Button>(d, "buttonOK").Click();
       });
       Field<Button>(profile, "btEditEx").Click();
-      Assert.AreEqual(TimeSpan.FromMinutes(45), Nodes<ExerciseAdapter>(profile, "exerciseList")[0].Duration);
+      Assert.AreEqual(new TimeSpan(26, 45, 0), Nodes<ExerciseAdapter>(profile, "exerciseList")[0].Duration);
 
       Select(exercises, 0);
       Answer<Cyvatix.Activities.RegisterExercise.ConfirmDialog>(d => d.Respond(ResponseType.Cancel));
       Field<Button>(profile, "btDeleteEx").Click();
-      Assert.AreEqual(1, Count("ExerciseRows", "Duration = @0", TimeSpan.FromMinutes(45).Ticks));
+      Assert.AreEqual(1, Count("ExerciseRows", "Duration = @0", new TimeSpan(26, 45, 0).Ticks));
 
       Select(exercises, 0);
       Answer<Cyvatix.Activities.RegisterExercise.ConfirmDialog>(d => d.Respond(ResponseType.Ok));

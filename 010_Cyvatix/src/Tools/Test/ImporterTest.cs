@@ -56,7 +56,7 @@ namespace Cyvatix.Tools.Test
       importer.RaiseImportEvent += (sender, e) => events.Add(e.EvCode);
       Assert.AreEqual("Toast", importer.ReadData(File.OpenRead(file)).Title);
 
-      File.WriteAllText(file, "<recipeml><recipe><head><title>Toast</title><yield>a few</yield></head><ingredients>"
+      File.WriteAllText(file, "<recipeml><recipe><head><title>Toast</title><yield></yield></head><ingredients>"
         + "<ing><amt><qty>one</qty></amt><item>Bread</item></ing></ingredients></recipe></recipeml>");
       importer = new RecipeMLImporter();
       importer.RaiseImportEvent += (sender, e) => events.Add(e.EvCode);

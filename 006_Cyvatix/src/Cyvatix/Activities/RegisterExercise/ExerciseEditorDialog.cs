@@ -43,9 +43,8 @@ namespace Cyvatix.Activities.RegisterExercise
         {
             this.Build ();
             exercise = chosenExercise;
-            // TimeSpan.Hours is only the hours part (0 to 23), so whole days in the duration are
-            // not shown; 1 day 2 h 30 min loads as 2 and 30.
-            spbtHours.Value = exercise.Duration.Hours;
+            // Whole hours, days included, so 1 day 2 h 30 min loads as 26 and 30.
+            spbtHours.Value = (int)exercise.Duration.TotalHours;
             spbtMinutes.Value = exercise.Duration.Minutes;
             calDatePerformed.Date = exercise.PerformedDate;
             // vbChooseSport is left empty by Build; the sport chooser is placed in it here.

@@ -23,9 +23,8 @@ namespace Cyvatix.Activities.RegisterExercise
 		
 		void HandleSportsActivityChanged (object sender, EventArgs e)
 		{
-			// This re-enables Save whenever an activity is picked, whether or not a user is signed
-			// in; the last of this and CheckUser to run wins.
-			this.btSaveExercise.Sensitive=!(cs.SportsActivity==null);
+			// Save needs a signed-in user as well as the picked activity.
+			this.CheckUser();
 		}	
 
 		void HandleShown (object sender, EventArgs e)
@@ -52,9 +51,9 @@ namespace Cyvatix.Activities.RegisterExercise
 
 		void CheckUser()
 		{
-			// Throws NullReferenceException if the dialog is shown or the user changes before
-			// Register or after Unregister, since owner is null then.
-			if (owner.CurrentUser == null)
+			// Throws NullReferenceException if the dialog is shown, the user changes or an activity
+			// is picked before Register or after Unregister, since owner is null then.
+			if (owner.CurrentUser == null || cs.SportsActivity == null)
 				this.btSaveExercise.Sensitive = false;
 			else
 				this.btSaveExercise.Sensitive = true;
@@ -75,8 +74,7 @@ namespace Cyvatix.Activities.RegisterExercise
 			// Minutes can be 60, giving for example 1 h 60 min, which TimeSpan normalises to
 			// 2:00:00.
 			TimeSpan ts = new TimeSpan((int)this.spbtHours.Value, (int)this.spbtMinutes.Value, 0);
-			// SportsActivity may still be null here if a user is signed in but no activity has
-			// been picked, since CheckUser enables Save on the user alone.
+			// Save is only enabled with a signed-in user and a picked activity.
 			exercise = new Exercise(this.cs.SportsActivity, ts , owner.CurrentUser, this.calDatePerformed.Date);
 			exercise.Save();
 		}
