@@ -140,9 +140,8 @@ namespace Cyvatix.BusinessLogic
 		{
 			get
 			{
-				// Both fields must be set; a person-less consumption leaves ConsumedBy null and so
-				// never counts as consumed.
-				return row.ConsumedBy.HasValue && row.ConsumedDate.HasValue;
+				// The consumed date marks it, with or without a person, as ListFoodItems reads it.
+				return row.ConsumedDate.HasValue;
 			}
 		}
 		public void Consume(Person person)
@@ -206,13 +205,12 @@ namespace Cyvatix.BusinessLogic
 			}
 			else if (quantity < Quantity)
 			{
-				// The quantity is reduced and the item opened before the consumed check, so a
-				// throw still leaves these changes.
+				// A consumed item is refused before its quantity is reduced or it is opened.
+				if (IsConsumed)
+					throw new Exception("Cannot split consumed FoodItem");
 				Quantity -= quantity;
 				modified = true;
 				OpenFoodItem();
-				if (IsConsumed)
-					throw new Exception("Cannot split consumed FoodItem");
 				return new FoodItem(quantity, Ingredient, ExpirationDate, IsOpen);
 			}
 			else

@@ -334,7 +334,7 @@ namespace Cyvatix.BusinessLogic
 
 				if (cachedValues.TryGetValue(key.Id, out value))
 				{
-					if (value.NutritionDefinitionId != 0)
+					if (value.NutritionalValueId != 0)
 						deletedValues.Add(key.Id, value);
 
 					cachedValues.Remove(key.Id);
@@ -342,7 +342,7 @@ namespace Cyvatix.BusinessLogic
 				}
 				if (changedValues.TryGetValue(key.Id, out value))
 				{
-					if (value.NutritionDefinitionId != 0)
+					if (value.NutritionalValueId != 0)
 						deletedValues.Add(key.Id, value);
 
 					changedValues.Remove(key.Id);
@@ -509,6 +509,7 @@ namespace Cyvatix.BusinessLogic
 
 		public Ingredient()
 		{
+			row = new FoodDescription();
 		}
 
 		internal Ingredient(FoodDescription row)
@@ -683,7 +684,10 @@ namespace Cyvatix.BusinessLogic
 
 		internal static Ingredient GetById(long ingredientId)
 		{
-			return new Ingredient(Settings.Repo.SingleWhere<FoodDescription>(" FoodDescriptionId = @0 ", ingredientId));
+			FoodDescription fd = Settings.Repo.SingleWhere<FoodDescription>(" FoodDescriptionId = @0 ", ingredientId);
+			if (fd != null)
+				return new Ingredient(fd);
+			return null;
 		}
 
 		public void Save()
@@ -699,6 +703,8 @@ namespace Cyvatix.BusinessLogic
 					row.Carbohydrates = nutrients[Nutrient.Carbohydrates];
 				if (nutrients.ContainsKey(Nutrient.Fat))
 					row.Fat = nutrients[Nutrient.Fat];
+				// The totals are row values too, so the row is written with them.
+				this.modified = true;
 			}
 
 			//Add it to the repository first
@@ -725,9 +731,10 @@ namespace Cyvatix.BusinessLogic
 			//If the item is in the database, go remove it
 			if (row.FoodDescriptionId != 0)
 			{
-				//Remove the nutritional values
-				if (nutrients != null)
-					nutrients.Delete(foodDescriptionId);
+				//Remove the nutritional values, loaded first when they were never read
+				if (nutrients == null)
+					nutrients = new NutritionDictionary(foodDescriptionId);
+				nutrients.Delete(foodDescriptionId);
 				
 				//Delete the row
 				Settings.Repo.Delete<FoodDescription>(row);

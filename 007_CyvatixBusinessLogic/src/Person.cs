@@ -124,10 +124,13 @@ namespace Cyvatix.BusinessLogic
         /// </summary>
         public int Age
         {
-            // Counts whole 365-day blocks since the birth date, so leap days move the birthday
-            // earlier by about a day every four years. A future birth date gives zero or a
-            // negative age.
-            get { return (DateTime.Now - BirthDate).Days / 365; }
+            // Whole years since the birth date; a year counts from its birthday on. A future
+            // birth date gives zero or a negative age.
+            get
+            {
+                int age = DateTime.Today.Year - BirthDate.Year;
+                return BirthDate.Date > DateTime.Today.AddYears(-age) ? age - 1 : age;
+            }
         }
 
         /// <summary>
@@ -169,8 +172,9 @@ namespace Cyvatix.BusinessLogic
         /// </summary>
         public IEnumerable<FoodItem> GetConsumedFoodItems(DateTime start, DateTime end)
         {
-            // Both bounds are exclusive, so items consumed exactly at start or end are left out.
-            foreach (var row in Settings.Repo.Where<FoodItemRow>("ConsumedBy = @0 AND ConsumedDate > @1 AND ConsumedDate < @2", this.Id, start, end))
+            // The period includes its start and excludes its end, so a day runs from midnight to
+            // the next midnight.
+            foreach (var row in Settings.Repo.Where<FoodItemRow>("ConsumedBy = @0 AND ConsumedDate >= @1 AND ConsumedDate < @2", this.Id, start, end))
                 yield return new FoodItem(row);
         }
 

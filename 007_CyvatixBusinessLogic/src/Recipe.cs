@@ -549,6 +549,12 @@ namespace Cyvatix.BusinessLogic
         /// </summary>
         public void Delete()
         {
+            // The picture, directions, categories and ingredients are read before their rows go,
+            // so that a later Save writes them again.
+            _ = this.Picture;
+            _ = this.Directions;
+            _ = this.Categories;
+            _ = this.Ingredients;
 			if(this.picture != null)
 			{
 				this.picture.PictureId = 0;

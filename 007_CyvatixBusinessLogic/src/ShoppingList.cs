@@ -63,9 +63,9 @@ namespace Cyvatix.BusinessLogic
 
         public void RemoveIngredient(Ingredient ingredient)
         {
-            // Matches by reference, not Ingredient.Compare as in AddIngredient, so an equal but
-            // distinct instance is not found.
-            var item = this.shoppingList.Find(delegate(ShoppingListItem listItem) { return listItem.Ingredient == ingredient; });
+            // Matches with Ingredient.Compare as AddIngredient does, so an equal but distinct
+            // instance is found.
+            var item = this.shoppingList.Find(delegate(ShoppingListItem listItem) { return Ingredient.Compare(listItem.Ingredient, ingredient); });
             RemoveItem(item);
         }
 
@@ -80,9 +80,9 @@ namespace Cyvatix.BusinessLogic
 
         public void RemoveRecipe(Recipe recipe)
         {
-            // Removes only the first item tied to the recipe.
-            var item = this.shoppingList.Find(delegate(ShoppingListItem listItem) { return listItem.Recipe != null && listItem.Recipe.Id == recipe.Id; });
-            RemoveItem(item);
+            // Removes every item tied to the recipe.
+            foreach (var item in this.shoppingList.FindAll(delegate(ShoppingListItem listItem) { return listItem.Recipe != null && listItem.Recipe.Id == recipe.Id; }))
+                RemoveItem(item);
         }
 
         public void Save()

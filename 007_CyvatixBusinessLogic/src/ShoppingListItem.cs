@@ -57,8 +57,7 @@ namespace Cyvatix.BusinessLogic
             }
             set
             {
-                // Changing the owner alone does not mark the item modified, so Save would skip
-                // that change.
+                modified = true;
                 row.UserId = value.Id;
             }
         }
@@ -78,7 +77,7 @@ namespace Cyvatix.BusinessLogic
             set
             {
                 modified = true;
-                // Only the id is written; the cached recipe object stays as it was.
+                recipe = value;
                 row.RecipeRowId = value.Id;
             }
         }
@@ -105,8 +104,7 @@ namespace Cyvatix.BusinessLogic
             set
             {
                 modified = true;
-                // The cached ingredient object is not replaced, so the getter may still return the
-                // earlier one.
+                ingredient = value;
                 row.FoodDescriptionId = value.Id;
             }
         }

@@ -17,6 +17,8 @@ namespace Cyvatix.Database {
 		SqlStrategy builder;
 		DbConnection connection = null;
 		List<string> tables = new List<string>();
+		// Tables known when the transaction began; those created later go again on Rollback.
+		int committedTables = 0;
 		DbTransaction transaction = null;
 		bool disableCommit = false;
 
@@ -40,6 +42,7 @@ namespace Cyvatix.Database {
 						}
 				}
 			}
+			committedTables = tables.Count;
 		}
 
 		public void Commit() {
@@ -48,12 +51,14 @@ namespace Cyvatix.Database {
 				// A new transaction starts at once so later commands stay grouped. With
 				// disableCommit set, nothing is ever committed here.
 				transaction = connection.BeginTransaction();
+				committedTables = tables.Count;
 			}
 		}
 
 		public void Rollback() {
 			transaction.Rollback();
 			transaction = connection.BeginTransaction();
+			tables.RemoveRange(committedTables, tables.Count - committedTables);
 		}
 
 		public static Repository ConnectSqlite(string database) {

@@ -48,7 +48,7 @@ namespace Cyvatix.Database.Sql {
       if (type == typeof(string)) return "TEXT";
       if (type == typeof(int) ||
           type == typeof(long) ||
-          type == typeof(Enum)) return "INTEGER NOT NULL";
+          type.IsEnum) return "INTEGER NOT NULL";
       if (type == typeof(int?) ||
           type == typeof(long?)) return "INTEGER";
       if (type == typeof(byte[])) return "BLOB";

@@ -213,6 +213,7 @@ namespace Cyvatix.BusinessLogic.Test
              // each expected to throw, and the messages must match these strings exactly.
              try{
                 b = a.Split(10);
+                Assert.Fail("Split does not throw exception on equals");
              }
              catch (Exception e)
              {
@@ -220,6 +221,7 @@ namespace Cyvatix.BusinessLogic.Test
              }
              try{
                 b = a.Split(14);
+                Assert.Fail("Split does not throw exception on more than we have");
              }
              catch (Exception e)
              {
@@ -236,12 +238,26 @@ namespace Cyvatix.BusinessLogic.Test
 
             try{
                 b = a.Split(8);
+                Assert.Fail("Split does not throw exception when splitting consumed FoodItem");
             }
             catch (Exception e)
             {
                 Assert.AreEqual("Cannot split consumed FoodItem",e.Message,"Split does not throw exception when splitting consumed FoodItem");
             }
         }
+        /// <summary>
+        /// Eaten by no one in particular, an item is consumed all the same.
+        /// </summary>
+        [Test]
+        public void ConsumedWithoutAPersonIsConsumed()
+        {
+            FoodItem a = new FoodItem(10, new Ingredient("milk"), new DateTime(11155), false);
+            a.Save();
+            a.Consume(null);
+            Assert.IsTrue(a.IsConsumed);
+            Assert.IsEmpty(new List<FoodItem>(FoodItem.ListFoodItems()));
+        }
+
         [Test]
         public void FoodItemDeleteTest()
         {

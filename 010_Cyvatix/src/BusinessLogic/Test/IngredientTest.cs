@@ -24,6 +24,32 @@ namespace Cyvatix.BusinessLogic.Test
             Ingredient ingredient = new Ingredient("Parmesan Cheese");  //		PARMESAN CHEESE
 
             ingredient.Save();
+
+            Ingredient unnamed = new Ingredient();
+            unnamed.LongDescription = "Pecorino";
+            unnamed.Save();
+            Assert.IsNotNull(Ingredient.GetByLongDescription("Pecorino"));
+        }
+
+        /// <summary>
+        /// Changed nutrients reach the stored totals, and a deleted ingredient takes its nutrients
+        /// along, read or not, so a later ingredient under its id starts without them.
+        /// </summary>
+        [Test]
+        public void SavesAndDeletesNutrients()
+        {
+            Ingredient colby = Ingredient.GetByLongDescription("Cheese, colby");
+            colby.Nutrients[Nutrient.Protein] = 30;
+            colby.Save();
+            Assert.AreEqual(30, Ingredient.GetByLongDescription("Cheese, colby").Protein);
+
+            Ingredient rye = new Ingredient("Rye bread");
+            rye.Nutrients[Nutrient.Protein] = 8.5;
+            rye.Save();
+            Ingredient.GetByLongDescription("Rye bread").Delete();
+            Ingredient oat = new Ingredient("Oat bread");
+            oat.Save();
+            Assert.AreEqual(0, Ingredient.GetByLongDescription("Oat bread").Nutrients.Count);
         }
 
         [Test]

@@ -114,8 +114,8 @@ namespace Cyvatix.BusinessLogic.Test
                 // Every Postmand Per in the shared file is edited, not only the one created above.
                 if (p.FullName == "Postmand Per")
                 {
-                    // 52 years of 365 days and a few days before today.
-                    p.BirthDate = DateTime.Today.AddDays(-(52 * 365 + 10));
+                    // 52 years and a few days before today.
+                    p.BirthDate = DateTime.Today.AddYears(-52).AddDays(-10);
                     p.Gender = Gender.Female;
                     p.Height = 230;
                     p.Weight = 80;
@@ -145,5 +145,16 @@ namespace Cyvatix.BusinessLogic.Test
 
         }
 
+        /// <summary>
+        /// A period includes what was eaten at its very start.
+        /// </summary>
+        [Test]
+        public void ConsumedFoodItemsOfAPeriodIncludeItsStart()
+        {
+            Person per = new Person("Per", "Postmand Per", new DateTime(1947, 05, 02), Gender.Male, 180, 70, 1.5);
+            new FoodItem(50, Ingredient.GetByLongDescription("Butter, salted"), DateTime.Today, true, DateTime.Today, per).Save();
+            Assert.AreEqual(1, per.GetConsumedFoodItems(DateTime.Today, DateTime.Today.AddDays(1)).Count());
+            Assert.AreEqual(0, per.GetConsumedFoodItems(DateTime.Today.AddDays(-1), DateTime.Today).Count());
+        }
    }
 }

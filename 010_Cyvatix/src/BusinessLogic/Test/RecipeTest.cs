@@ -146,6 +146,28 @@ namespace Cyvatix.BusinessLogic.Test
 
 
         /// <summary>
+        /// A deleted recipe is gone until it is saved again, and then comes back whole.
+        /// </summary>
+        [Test]
+        public void DeletedRecipeIsStoredAgainBySave()
+        {
+            Recipe recipe = new Recipe("Toast");
+            recipe.Ingredients.Add(Ingredient.GetByLongDescription("Butter, salted"), 10);
+            recipe.Categories.Add("Breakfast");
+            recipe.Directions.Add("Toast the bread.");
+            recipe.Save();
+
+            Recipe stored = Recipe.GetByTitle("Toast");
+            stored.Delete();
+            Assert.IsNull(Recipe.GetByTitle("Toast"));
+            stored.Save();
+            Recipe again = Recipe.GetByTitle("Toast");
+            Assert.AreEqual(1, again.Ingredients.Count);
+            Assert.AreEqual(new[] { "Breakfast" }, again.Categories);
+            Assert.AreEqual(new[] { "Toast the bread." }, again.Directions);
+        }
+
+        /// <summary>
         /// Cooking takes the whole item when it holds just what the recipe needs.
         /// </summary>
         [Test]
