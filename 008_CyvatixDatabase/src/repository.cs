@@ -318,7 +318,8 @@ namespace Cyvatix.Database {
 												// long? property receives a plain long.
 												fieldType = Nullable.GetUnderlyingType(fieldType);
 											}
-											val = Convert.ChangeType(val, fieldType);
+											// An enum property receives its stored number as that enum.
+											val = fieldType.IsEnum ? Enum.ToObject(fieldType, val) : Convert.ChangeType(val, fieldType);
 										}
 									}
 									prop.SetValue(item, val, null);

@@ -18,6 +18,7 @@ namespace Cyvatix.Database.Test
     {
       repository.CreateTable<AlarmRow>();
       repository.Add(new AlarmRow { Day = DayOfWeek.Friday });
+      Assert.AreEqual(DayOfWeek.Friday, repository.SingleWhere<AlarmRow>("1 = 1").Day);
     }
 
     /// <summary>
