@@ -15,9 +15,8 @@ namespace Cyvatix.Activities.Inventory
 			this.Build ();
 			if (person != null)
 			{
-				// FullName goes into markup unescaped, so a name containing & or < breaks the
-				// Pango parse.
-				this.lbUser.Markup = "\t<b>"+person.FullName+"</b>";
+				// FullName is escaped, so a name with & or < shows as typed.
+				this.lbUser.Markup = "\t<b>"+GLib.Markup.EscapeText(person.FullName)+"</b>";
 			}
 			else
 			{

@@ -86,9 +86,8 @@ namespace Cyvatix.Activities.Inventory
 			this.spinAmount.CanFocus = true;
 			this.spinAmount.Name = "spinAmount";
 			this.spinAmount.Adjustment.PageIncrement = 50;
-			// GTK keeps a spin button's value at or below upper minus page size, so the highest
-			// reachable value is 100000 - 50 = 99950.
-			this.spinAmount.Adjustment.PageSize = 50;
+			// A spin button's page size is 0, so every value up to 100000 can be chosen.
+			this.spinAmount.Adjustment.PageSize = 0;
 			this.spinAmount.ClimbRate = 1;
 			this.spinAmount.Numeric = true;
 			// Placeholder only; the constructor overwrites it with the item's quantity.

@@ -171,13 +171,12 @@ namespace Cyvatix.Activities.Inventory {
 				ConsumeFoodItem dialog = new ConsumeFoodItem(selectedFood.FoodItem, owner.CurrentUser);
 				if(dialog.Run() == (int)ResponseType.Ok){
 					// Consuming the whole amount calls Consume without a quantity and rebuilds the
-					// store from ListFoodItems, so the rows show what the storage now returns.
+					// store as showing the screen does, earliest expiry first.
 					if(dialog.Quantity == selectedFood.FoodItem.Quantity){
 						selectedFood.FoodItem.Consume(owner.CurrentUser);
 						selectedFood.FoodItem.Save();
 						
-						storage.Clear();
-						foreach (var food in FoodItem.ListFoodItems()) storage.AddNode(new FoodItemAdapter(food));
+						HandleShown(this, EventArgs.Empty);
 						foodItemView.NodeStore = storage;
 					} 
 					else {

@@ -48,6 +48,7 @@ namespace Cyvatix.Activities.FoodRegistration {
 		String currentDevice = null;
 		ListStore VideoSources = new ListStore(typeof(string), typeof(string));
 		bool IgnoreVideoSourceComboBoxChanged = false;
+		bool IgnoreQuantitySpinbuttonChanged = false;
 		Gtk.Image muteImage = new Gtk.Image(null, "FoodRegistration.muted.png");
 		Gtk.Image unmuteImage = new Gtk.Image(null, "FoodRegistration.audio.png");
 		bool cancelled = true;
@@ -914,6 +915,12 @@ namespace Cyvatix.Activities.FoodRegistration {
 					
 					IngredientLabel.Text = current.FoodItem.Ingredient.ShortDescription;
 					ExpirationCalendar.Date = current.FoodItem.ExpirationDate;
+					// An associated bar code takes the new ingredient as well.
+					if (code != null) {
+						code.Ingredient = dialog.SelectedIngredient;
+						code.Save ();
+					}
+					current.ReportChange (); // Update Gtk:TreeView 
 				}
 				dialog.Destroy ();
 			}
@@ -924,6 +931,10 @@ namespace Cyvatix.Activities.FoodRegistration {
 		}
 		
 		private void OnScannerBarScanned (object sender, BarScannedArgs e) {
+			// A symbol that no bar code type stands for, such as a two-dimensional code, is not
+			// registered.
+			if (!Enum.IsDefined (typeof (BarCodeType), e.Symbol.Type.ToString ()))
+				return;
 			BarCodeType type = FromZBarType (e.Symbol.Type);
 
 			// Find returns null for a bar code that is not known yet. The else branch then asks
@@ -985,6 +996,9 @@ namespace Cyvatix.Activities.FoodRegistration {
 			QuantitySpinbutton.Sensitive = current != null;
 			ClearBarCodeButton.Sensitive = current != null && code != null;
 			
+			// Showing an item's quantity is no change of it, so it is not written to the item or to
+			// the associated bar code.
+			IgnoreQuantitySpinbuttonChanged = true;
 			if (current != null) {
 				ExpirationCalendar.Date = current.FoodItem.ExpirationDate;
 				QuantitySpinbutton.Value = current.FoodItem.Quantity;
@@ -997,6 +1011,7 @@ namespace Cyvatix.Activities.FoodRegistration {
 				QuantitySpinbutton.Value = 0.0;
 				IngredientLabel.Text = "-";
 			}
+			IgnoreQuantitySpinbuttonChanged = false;
 			
 			if (current != null && code != null) {
 				BarCodeLabel.Markup = "<i>" + GLib.Markup.EscapeText(code.ToString()) + "</i>";
@@ -1023,11 +1038,12 @@ namespace Cyvatix.Activities.FoodRegistration {
 		}
 
 		/// <summary>
-		/// UpdateEditor sets Value, which raises this handler as well. Selecting an item while a
-		/// code is associated therefore rewrites the code's quantity with the selected item's
-		/// quantity.
+		/// UpdateEditor sets Value as well, and is ignored here, so only a quantity the user enters
+		/// is written.
 		/// </summary>
 		protected virtual void OnQuantitySpinbuttonValueChanged (object sender, System.EventArgs e) {
+			if (IgnoreQuantitySpinbuttonChanged)
+				return;
 			if (current != null) {
 				current.FoodItem.Quantity = QuantitySpinbutton.Value;
 				current.ReportChange (); // Update Gtk:TreeView 
@@ -1058,8 +1074,7 @@ namespace Cyvatix.Activities.FoodRegistration {
 		}
 
 		/// <summary>
-		/// Symbol types not listed here throw, so a bar code of any other type ends the scan
-		/// handler with an exception.
+		/// Symbol types not listed here throw; the scan handler lets only these through.
 		/// </summary>
 		private BarCodeType FromZBarType(ZBar.SymbolType symbol){
 			switch(symbol){

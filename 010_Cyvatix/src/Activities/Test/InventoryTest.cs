@@ -107,6 +107,9 @@ namespace Cyvatix.Test
     public void RegistersByBarCode()
     {
       var registration = (FoodRegistrationActivity)window.PushActivity("Food registration");
+      // A symbol that no bar code type stands for, such as a two-dimensional code, is passed over.
+      typeof(FoodRegistrationActivity).GetMethod("OnScannerBarScanned", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+        .Invoke(registration, new object[] { null, new ZBar.BarScannedArgs(new ZBar.Symbol((ZBar.SymbolType)99, "QR")) });
       File.Delete("video7");
       System.Diagnostics.Process.Start("mkfifo", "video7").WaitForExit();
 
@@ -122,6 +125,20 @@ namespace Cyvatix.Test
         Assert.AreEqual("Butter, salted", code.Ingredient.LongDescription);
         Assert.AreEqual(250, code.Quantity);
 
+        // Showing another item or removing one keeps the code's quantity; a new ingredient goes to the code.
+        NodeView items = Field<NodeView>(registration, "FoodView");
+        Field<Button>(registration, "DuplicateButton").Click();
+        Field<SpinButton>(registration, "QuantitySpinbutton").Value = 300;
+        Select(items, 0);
+        Field<Button>(registration, "RemoveButton").Click();
+        Assert.AreEqual(300, BarCode.Find("5701234567890", BarCodeType.EAN13).Quantity);
+        Select(items, 0);
+        Answer<IngredientSelector>(d => Pick(d, "Cheese, brick", 0));
+        Field<Button>(registration, "SelectIngredientButton").Click();
+        code = BarCode.Find("5701234567890", BarCodeType.EAN13);
+        Assert.AreEqual(300, code.Quantity);
+        Assert.AreEqual("Cheese, brick", code.Ingredient.LongDescription);
+
         // Leaving and coming back opens the device again, and the next code reaches the new screen.
         Answer<SaveDialog>(d => d.Respond(ResponseType.Apply));
         window.PopActivity();
@@ -129,7 +146,7 @@ namespace Cyvatix.Test
         Field<ZBar.Scanner>(registration, "scanner").Open(Path.GetFullPath("video7"));
         device.WriteLine("EAN13 5701234567890");
         WaitFor(() => Nodes<Cyvatix.Activities.FoodRegistration.FoodItemAdapter>(registration, "foodList").Count == 1);
-        Assert.AreEqual(250, Nodes<Cyvatix.Activities.FoodRegistration.FoodItemAdapter>(registration, "foodList")[0].Quantity);
+        Assert.AreEqual(300, Nodes<Cyvatix.Activities.FoodRegistration.FoodItemAdapter>(registration, "foodList")[0].Quantity);
       }
     }
 
@@ -137,6 +154,7 @@ namespace Cyvatix.Test
     public void ListsNoVideoAndRemembersMuteAndFlip()
     {
       var registration = (FoodRegistrationActivity)window.PushActivity("Food registration");
+      Field<Button>(registration, "RefreshButton").Click();
       TreeIter first;
       Field<ListStore>(registration, "VideoSources").GetIterFirst(out first);
       Assert.AreEqual("No video", Field<ListStore>(registration, "VideoSources").GetValue(first, 0));
