@@ -31,18 +31,18 @@ namespace Cyvatix.Activities.Cookbook
             nvRecipes.NodeStore = recipeStorage;
             nvRecipes.AppendColumn("Recipes", new Gtk.CellRendererText(), delegate(TreeViewColumn tree_column, Gtk.CellRenderer cell, Gtk.ITreeNode node)
             {
-                RecipeAdapter Recipe = (RecipeAdapter)node;
-                ((Gtk.CellRendererText)cell).Text = Recipe.Title;
+                RecipeAdapter recipe = (RecipeAdapter)node;
+                ((Gtk.CellRendererText)cell).Text = recipe.Title;
             });
             nvRecipes.AppendColumn("Meal type", new Gtk.CellRendererText(), delegate(TreeViewColumn tree_column, Gtk.CellRenderer cell, Gtk.ITreeNode node)
             {
-                RecipeAdapter Recipe = (RecipeAdapter)node;
-                ((Gtk.CellRendererText)cell).Text = Recipe.Type;
+                RecipeAdapter recipe = (RecipeAdapter)node;
+                ((Gtk.CellRendererText)cell).Text = recipe.Type;
             });
             nvRecipes.AppendColumn("Rating", new Gtk.CellRendererText(), delegate(TreeViewColumn tree_column, Gtk.CellRenderer cell, Gtk.ITreeNode node)
             {
-                RecipeAdapter Recipe = (RecipeAdapter)node;
-                ((Gtk.CellRendererText)cell).Text = Recipe.Rating.ToString("0.00");
+                RecipeAdapter recipe = (RecipeAdapter)node;
+                ((Gtk.CellRendererText)cell).Text = recipe.Rating.ToString("0.00");
             });
 
             // Build ends with Hide and only shows the child tree, so the search column is shown
@@ -77,20 +77,20 @@ namespace Cyvatix.Activities.Cookbook
             List<string> searchString = new List<string>();
             // Words of one or two characters are dropped, so "a pie" searches only "pie"; an empty
             // or all-short entry yields an empty keyword list.
-            string[] srecipeStorage = entSearchRecipes.Text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            foreach (var s in srecipeStorage)
+            string[] words = entSearchRecipes.Text.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            foreach (var s in words)
             {
                 if (s.Length > 2)
                     searchString.Add(s);
             }
             criteria.searchString = searchString;
-            List<Cyvatix.BusinessLogic.Recipe> recipes = new List<Cyvatix.BusinessLogic.Recipe>();
+            List<Recipe> recipes;
 
             // Meal starts at None and is widened with one flag per ticked box; with none ticked,
             // None is passed on unchanged.
-            criteria.Meal = Cyvatix.BusinessLogic.Meal.None;
+            criteria.Meal = Meal.None;
             if (cbBreakfast.Active) criteria.Meal |= Meal.Breakfast;
-            if (cbLunch.Active) criteria.Meal |= Cyvatix.BusinessLogic.Meal.Lunch;
+            if (cbLunch.Active) criteria.Meal |= Meal.Lunch;
             if (cbDinner.Active) criteria.Meal |= Meal.Dinner;
             if (cbOther.Active) criteria.Meal |= Meal.Other;
             if (cbRating.Active)
@@ -100,7 +100,7 @@ namespace Cyvatix.Activities.Cookbook
                 // priority is set only when its box is ticked.
                 criteria.ratingPriority = (int)scRating.Value;
             }
-            if (cbExpirateDate.Active)
+            if (cbExpirationDate.Active)
             {
                 criteria.expirationDate = true;
                 criteria.expirationDatePriority = (int)scExpirationDate.Value;
@@ -123,7 +123,7 @@ namespace Cyvatix.Activities.Cookbook
             {
                 // A placeholder row stands in for an empty result; the handlers are removed so it
                 // can be neither viewed nor opened for editing.
-                recipeStorage.AddNode(new RecipeAdapter(new Cyvatix.BusinessLogic.Recipe("No recipes found")));
+                recipeStorage.AddNode(new RecipeAdapter(new Recipe("No recipes found")));
                 nvRecipes.CursorChanged -= new System.EventHandler(ViewRecipe);
                 nvRecipes.RowActivated -= new Gtk.RowActivatedHandler(EditRecipe);
             }
@@ -134,7 +134,7 @@ namespace Cyvatix.Activities.Cookbook
         /// </summary>
         protected virtual void SearchCriteriaChanged(object sender, System.EventArgs e)
         {
-            scExpirationDate.Sensitive = cbExpirateDate.Active;
+            scExpirationDate.Sensitive = cbExpirationDate.Active;
             scRating.Sensitive = cbRating.Active;
         }
 
@@ -174,7 +174,7 @@ namespace Cyvatix.Activities.Cookbook
                 }
                 recipeViewer = new RecipeViewer();
                 recipeViewer.Register(owner);
-                recipeViewer.SetParamenters(((RecipeAdapter)nvRecipes.NodeSelection.SelectedNode).Recipe);
+                recipeViewer.SetParameters(((RecipeAdapter)nvRecipes.NodeSelection.SelectedNode).Recipe);
                 // The viewer sits in bxCookbook next to the search column and needs ShowAll below
                 // to become visible.
                 bxCookbook.Add(recipeViewer);
@@ -199,7 +199,7 @@ namespace Cyvatix.Activities.Cookbook
         protected virtual void EditRecipe(object o, Gtk.RowActivatedArgs args)
         {
             RecipeEditor recipeEditor = owner.PushActivity<RecipeEditor>();
-            recipeEditor.SetParamenters(((RecipeAdapter)nvRecipes.NodeSelection.SelectedNode).Recipe);
+            recipeEditor.SetParameters(((RecipeAdapter)nvRecipes.NodeSelection.SelectedNode).Recipe);
             recipeEditor.OnRecipeEdited += HandleOnRecipeViewed;
         }
 

@@ -25,7 +25,7 @@ namespace Cyvatix.Activities.Cookbook
 		private Gtk.Label label12;
 		private Gtk.SpinButton sbHours;
 		private Gtk.Label label11;
-		private Gtk.SpinButton sbMinuts;
+		private Gtk.SpinButton sbMinutes;
 		private Gtk.Label label10;
 		private Gtk.Label label1;
 		private Gtk.Label label2;
@@ -293,16 +293,14 @@ namespace Cyvatix.Activities.Cookbook
 			hoursLabelChild.Expand = false;
 			hoursLabelChild.Fill = false;
 			
-			// The field name sbMinuts is used by the rest of the class; renaming it here alone
-			// would break those references.
-			this.sbMinuts = new Gtk.SpinButton (0, 100, 1);
-			this.sbMinuts.CanFocus = true;
-			this.sbMinuts.Name = "sbMinuts";
-			this.sbMinuts.Adjustment.PageIncrement = 10;
-			this.sbMinuts.ClimbRate = 1;
-			this.sbMinuts.Numeric = true;
-			this.hbox7.Add (this.sbMinuts);
-			Gtk.Box.BoxChild minutesChild = (Gtk.Box.BoxChild)this.hbox7 [this.sbMinuts];
+			this.sbMinutes = new Gtk.SpinButton (0, 100, 1);
+			this.sbMinutes.CanFocus = true;
+			this.sbMinutes.Name = "sbMinutes";
+			this.sbMinutes.Adjustment.PageIncrement = 10;
+			this.sbMinutes.ClimbRate = 1;
+			this.sbMinutes.Numeric = true;
+			this.hbox7.Add (this.sbMinutes);
+			Gtk.Box.BoxChild minutesChild = (Gtk.Box.BoxChild)this.hbox7 [this.sbMinutes];
 			minutesChild.Position = 4;
 			minutesChild.Expand = false;
 			minutesChild.Fill = false;

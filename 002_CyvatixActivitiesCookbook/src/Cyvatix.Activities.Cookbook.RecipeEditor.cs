@@ -25,7 +25,7 @@ namespace Cyvatix.Activities.Cookbook
 		private global::Gtk.Label label12;
 		private global::Gtk.SpinButton sbHours;
 		private global::Gtk.Label label11;
-		private global::Gtk.SpinButton sbMinuts;
+		private global::Gtk.SpinButton sbMinutes;
 		private global::Gtk.Label label10;
 		private global::Gtk.Label label1;
 		private global::Gtk.Label label2;
@@ -283,14 +283,14 @@ namespace Cyvatix.Activities.Cookbook
 			boxChild.Expand = false;
 			boxChild.Fill = false;
 
-			this.sbMinuts = new global::Gtk.SpinButton (0, 100, 1);
-			this.sbMinuts.CanFocus = true;
-			this.sbMinuts.Name = "sbMinuts";
-			this.sbMinuts.Adjustment.PageIncrement = 10;
-			this.sbMinuts.ClimbRate = 1;
-			this.sbMinuts.Numeric = true;
-			this.hbox7.Add (this.sbMinuts);
-			boxChild = (global::Gtk.Box.BoxChild)this.hbox7 [this.sbMinuts];
+			this.sbMinutes = new global::Gtk.SpinButton (0, 100, 1);
+			this.sbMinutes.CanFocus = true;
+			this.sbMinutes.Name = "sbMinutes";
+			this.sbMinutes.Adjustment.PageIncrement = 10;
+			this.sbMinutes.ClimbRate = 1;
+			this.sbMinutes.Numeric = true;
+			this.hbox7.Add (this.sbMinutes);
+			boxChild = (global::Gtk.Box.BoxChild)this.hbox7 [this.sbMinutes];
 			boxChild.Position = 4;
 			boxChild.Expand = false;
 			boxChild.Fill = false;

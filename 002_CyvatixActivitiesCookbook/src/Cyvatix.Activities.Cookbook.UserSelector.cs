@@ -8,7 +8,7 @@ namespace Cyvatix.Activities.Cookbook
 		private global::Gtk.VBox bxUnselected;
 		private global::Gtk.HBox hbox3;
 		private global::Gtk.Label label3;
-		private global::Gtk.SpinButton sbProcentageEaten;
+		private global::Gtk.SpinButton sbPercentageEaten;
 		private global::Gtk.Label label2;
 		private global::Gtk.Button btnAddUser;
 		private global::Gtk.ScrolledWindow GtkScrolledWindow1;
@@ -98,17 +98,17 @@ namespace Cyvatix.Activities.Cookbook
 			this.hbox3.Add (this.label3);
 			SetBoxChild (this.hbox3, this.label3, 0, false, false);
 			// Container child hbox3
-			this.sbProcentageEaten = new global::Gtk.SpinButton (0, 100, 5);
-			this.sbProcentageEaten.CanFocus = true;
-			this.sbProcentageEaten.Name = "sbProcentageEaten";
+			this.sbPercentageEaten = new global::Gtk.SpinButton (0, 100, 5);
+			this.sbPercentageEaten.CanFocus = true;
+			this.sbPercentageEaten.Name = "sbPercentageEaten";
 			// Page Up and Page Down move by 10, while arrows and clicks move by the step of 5.
-			this.sbProcentageEaten.Adjustment.PageIncrement = 10;
-			this.sbProcentageEaten.ClimbRate = 5;
+			this.sbPercentageEaten.Adjustment.PageIncrement = 10;
+			this.sbPercentageEaten.ClimbRate = 5;
 			// Numeric mode rejects non-digit input, so the value read on Add is always a number
 			// within the range.
-			this.sbProcentageEaten.Numeric = true;
-			this.hbox3.Add (this.sbProcentageEaten);
-			SetBoxChild (this.hbox3, this.sbProcentageEaten, 1, false, false);
+			this.sbPercentageEaten.Numeric = true;
+			this.hbox3.Add (this.sbPercentageEaten);
+			SetBoxChild (this.hbox3, this.sbPercentageEaten, 1, false, false);
 			// Container child hbox3
 			this.label2 = new global::Gtk.Label ();
 			this.label2.Name = "label2";

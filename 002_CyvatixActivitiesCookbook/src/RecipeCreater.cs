@@ -38,20 +38,20 @@ namespace Cyvatix.Activities.Cookbook
 			}
 			));
 			
-			Gtk.CellRendererSpin cell_rendererSpin = new Gtk.CellRendererSpin ();
-			cell_rendererSpin.Editable = true;
+			Gtk.CellRendererSpin quantityCell = new Gtk.CellRendererSpin ();
+			quantityCell.Editable = true;
 			// Edits are clamped to 1..100000 grams in steps of 1, so a typed 0 or negative amount
 			// never reaches the node through the spinner.
-			cell_rendererSpin.Adjustment = new Adjustment (0.0, 1.0, 100000.0, 1.0, 1.0, 1.0);
-			cell_rendererSpin.Digits = 1;
+			quantityCell.Adjustment = new Adjustment (0.0, 1.0, 100000.0, 1.0, 1.0, 1.0);
+			quantityCell.Digits = 1;
 			
-			nvIngredients.AppendColumn ("Quantity (g)", cell_rendererSpin, new Gtk.NodeCellDataFunc (delegate(Gtk.TreeViewColumn column, Gtk.CellRenderer cell, Gtk.ITreeNode node) {
+			nvIngredients.AppendColumn ("Quantity (g)", quantityCell, new Gtk.NodeCellDataFunc (delegate(Gtk.TreeViewColumn column, Gtk.CellRenderer cell, Gtk.ITreeNode node) {
 				((Gtk.CellRendererSpin)cell).Text = ((IngredientAdapter)node).Quantity.ToString ("0");
 			}
 			));
 
 			//Handling changed Quantity in the cells
-			cell_rendererSpin.Edited += new EditedHandler (delegate(object o, EditedArgs args) {
+			quantityCell.Edited += new EditedHandler (delegate(object o, EditedArgs args) {
 				// args.Path is the row's string path; it is resolved against the same store the
 				// view shows, so the node matches the edited row.
 				IngredientAdapter node = (IngredientAdapter)ingredientStorage.GetNode (new Gtk.TreePath (args.Path));
@@ -67,7 +67,7 @@ namespace Cyvatix.Activities.Cookbook
 			
 			// Seeds the spin editor with the stored quantity; without this it would open at the
 			// adjustment's default instead of the row's value.
-			cell_rendererSpin.EditingStarted += new EditingStartedHandler (delegate(object o, EditingStartedArgs args) {
+			quantityCell.EditingStarted += new EditingStartedHandler (delegate(object o, EditingStartedArgs args) {
 				IngredientAdapter node = (IngredientAdapter)ingredientStorage.GetNode (new Gtk.TreePath (args.Path));
 				
 				((Gtk.SpinButton)args.Editable).Value = node.Quantity;
@@ -97,17 +97,17 @@ namespace Cyvatix.Activities.Cookbook
 		protected virtual void OnAddIngredient (object sender, System.EventArgs e)
 		{
 			Ingredient ingredient;
-			IngredientSelector selecter = new IngredientSelector (true);
+			IngredientSelector selector = new IngredientSelector (true);
 			
 			// Only an OK response adds a row; the dialog is destroyed on every path so it never
 			// lingers.
-			if (selecter.Run () == (int)ResponseType.Ok) {
-				ingredient = selecter.SelectedIngredient;
-				double quantity = selecter.Quantity;
+			if (selector.Run () == (int)ResponseType.Ok) {
+				ingredient = selector.SelectedIngredient;
+				double quantity = selector.Quantity;
 				this.ingredientStorage.AddNode (new IngredientAdapter (ingredient, quantity));
 				ingredientsAdded = true;
 			}			
-			selecter.Destroy ();
+			selector.Destroy ();
 			
 			CheckIfFilled();
 		}
@@ -144,7 +144,7 @@ namespace Cyvatix.Activities.Cookbook
 			string name = entTitle.Text;
 			if (Recipe.GetByTitle (name) == null & Ingredient.GetByLongDescription (name) == null) {
 				recipe = new Recipe ();
-				RecipeForm.Read (recipe, entTitle, entCategories, cbxMealtype, tvDirections, cbxDifficulty, sbDays, sbHours, sbMinuts, sbMultiplier, ingredientStorage, byteArray);
+				RecipeForm.Read (recipe, entTitle, entCategories, cbxMealtype, tvDirections, cbxDifficulty, sbDays, sbHours, sbMinutes, sbMultiplier, ingredientStorage, byteArray);
 				recipe.Save ();
 				if (OnRecipeCreated != null)
 					OnRecipeCreated (this, new RecipeEventArgs (recipe));

@@ -55,7 +55,7 @@ namespace Cyvatix.Activities.Cookbook
 			quantityCell.Digits = 1;
                 
 			nvIngredients.AppendColumn ("Quantity (g)", quantityCell, new NodeCellDataFunc (delegate (TreeViewColumn column, CellRenderer cell, ITreeNode node) {
-				((CellRendererText)(CellRendererSpin)cell).Text = ((IngredientAdapter)node).Quantity.ToString ("0");
+				((CellRendererSpin)cell).Text = ((IngredientAdapter)node).Quantity.ToString ("0");
 					
 				}));
 
@@ -198,7 +198,7 @@ namespace Cyvatix.Activities.Cookbook
 		/// This must run before either Save button is used, because the name check reads
 		/// recipe.Title.
 		/// </summary>
-		public void SetParamenters(Recipe recipe)
+		public void SetParameters(Recipe recipe)
 		{
 			this.recipe = recipe;
 			SetRecipeDetails ();
@@ -228,7 +228,7 @@ namespace Cyvatix.Activities.Cookbook
 			cbxDifficulty.Active = (int)recipe.Difficulty;
 			sbDays.Value = recipe.PreparationTime.Days;
 			sbHours.Value = recipe.PreparationTime.Hours;
-			sbMinuts.Value = recipe.PreparationTime.Minutes;
+			sbMinutes.Value = recipe.PreparationTime.Minutes;
 			sbMultiplier.Value = recipe.Servings;
 			ingredientStorage.Clear ();
 			foreach (KeyValuePair<Ingredient, double> pair in recipe.Ingredients)
@@ -242,7 +242,7 @@ namespace Cyvatix.Activities.Cookbook
 
 		private void SaveRecipe ()
 		{
-			RecipeForm.Read (recipe, entTitle, entCategories, cbxMealtype, tvDirections, cbxDifficulty, sbDays, sbHours, sbMinuts, sbMultiplier, ingredientStorage, byteArray);
+			RecipeForm.Read (recipe, entTitle, entCategories, cbxMealtype, tvDirections, cbxDifficulty, sbDays, sbHours, sbMinutes, sbMultiplier, ingredientStorage, byteArray);
 			recipe.Save ();
 			if (OnRecipeEdited != null)
 				OnRecipeEdited (this, new RecipeEventArgs (recipe));

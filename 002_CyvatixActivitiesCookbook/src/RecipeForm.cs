@@ -40,7 +40,7 @@ namespace Cyvatix.Activities.Cookbook
 		/// </summary>
 		internal static void Read (Recipe recipe, Entry entTitle, Entry entCategories, ComboBox cbxMealtype,
 		                           TextView tvDirections, ComboBox cbxDifficulty, SpinButton sbDays, SpinButton sbHours,
-		                           SpinButton sbMinuts, SpinButton sbMultiplier, NodeStore ingredientStorage, byte[] picture)
+		                           SpinButton sbMinutes, SpinButton sbMultiplier, NodeStore ingredientStorage, byte[] picture)
 		{
 			recipe.Title = entTitle.Text;
 
@@ -55,7 +55,7 @@ namespace Cyvatix.Activities.Cookbook
 
 			recipe.Directions = new List<string> (tvDirections.Buffer.Text.Split (new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries));
 			recipe.Difficulty = (Difficulty)cbxDifficulty.Active;
-			recipe.PreparationTime = new TimeSpan (sbDays.ValueAsInt, sbHours.ValueAsInt, sbMinuts.ValueAsInt, 0);
+			recipe.PreparationTime = new TimeSpan (sbDays.ValueAsInt, sbHours.ValueAsInt, sbMinutes.ValueAsInt, 0);
 			recipe.Servings = sbMultiplier.Value;
 
 			Dictionary<Ingredient, double> ingredients = new Dictionary<Ingredient, double> ();

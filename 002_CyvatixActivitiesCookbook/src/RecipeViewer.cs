@@ -19,7 +19,7 @@ namespace Cyvatix.Activities.Cookbook
 		/// <summary>
 		/// Set only by Register and cleared by Unregister; CheckUser, SetRating and the
 		/// shopping-list handler read it without a null check, so Register must run before
-		/// SetParamenters.
+		/// SetParameters.
 		/// </summary>
 		IOwner owner;
 		Recipe recipe;
@@ -44,7 +44,7 @@ namespace Cyvatix.Activities.Cookbook
 		/// <summary>
 		/// Created once for the whole life of the viewer and reused by every ShowBigVersion call.
 		/// </summary>
-		Gtk.Window w = new Gtk.Window (WindowType.Toplevel);
+		Gtk.Window bigVersionWindow = new Gtk.Window (WindowType.Toplevel);
 		#endregion
 		
 		#region Events
@@ -119,7 +119,7 @@ namespace Cyvatix.Activities.Cookbook
 			imgRecipe.Clicked += ShowBigVersion;
 			bxBottom.PackEnd (imgRecipe, false, false, 0);
 			// Closing the big picture only hides it, so the next click shows it again.
-			w.DeleteEvent += delegate (object o, DeleteEventArgs args) { args.RetVal = w.HideOnDelete (); };
+			bigVersionWindow.DeleteEvent += delegate (object o, DeleteEventArgs args) { args.RetVal = bigVersionWindow.HideOnDelete (); };
 		}
 		#endregion
 		
@@ -192,7 +192,7 @@ namespace Cyvatix.Activities.Cookbook
 			// Without a current user nothing is rated or saved, but OnRecipeViewed is still raised
 			// below.
 			if (owner.CurrentUser != null) {
-				recipe.Rate (owner.CurrentUser, (double)rating);
+				recipe.Rate (owner.CurrentUser, rating);
 				SetRating();
 				// The average is always shown with two decimals, for example 3.5 as "3.50".
 				lbAverageRating.Text = recipe.AverageRating.ToString("0.00");
@@ -208,7 +208,7 @@ namespace Cyvatix.Activities.Cookbook
 		/// <summary>
 		/// Entry point after Register: details, then the user's stars, then button sensitivity.
 		/// </summary>
-		public void SetParamenters (Recipe recipe)
+		public void SetParameters (Recipe recipe)
 		{
 			this.recipe = recipe;
 			SetRecipeDetails();
@@ -260,7 +260,7 @@ namespace Cyvatix.Activities.Cookbook
 				SetRatingButtons(pxStarHide, pxStarHide, pxStarHide, pxStarHide, pxStarHide);
 		}
 		
-		void OwnerhandleCurrentUserChanged (object sender, PersonEventArgs e)
+		void HandleCurrentUserChanged (object sender, PersonEventArgs e)
 		{
 			SetRating();
 		}
@@ -299,16 +299,14 @@ namespace Cyvatix.Activities.Cookbook
 		protected virtual void ShowBigVersion (object sender, System.EventArgs e)
 		{
 			//Creating a window with a bigger version of the picture
-			w.Title = recipe.Title;
+			bigVersionWindow.Title = recipe.Title;
 			// Assumes recipe.Picture is set; ShowBigVersion is only reached through the picture
 			// button.
-			Gdk.Pixbuf temp = new Gdk.Pixbuf(recipe.Picture);
 			// Always 500x500, so a non-square picture is stretched.
-			temp = temp.ScaleSimple(500, 500, Gdk.InterpType.Bilinear);
-			imgRecipeBigVersion.Pixbuf = temp;
+			imgRecipeBigVersion.Pixbuf = new Gdk.Pixbuf(recipe.Picture).ScaleSimple(500, 500, Gdk.InterpType.Bilinear);
 			if (imgRecipeBigVersion.Parent == null)
-				w.Add(imgRecipeBigVersion);
-			w.ShowAll();
+				bigVersionWindow.Add(imgRecipeBigVersion);
+			bigVersionWindow.ShowAll();
 			
 		}
 
@@ -342,9 +340,9 @@ namespace Cyvatix.Activities.Cookbook
 		protected virtual void EditRecipe (object sender, System.EventArgs e)
 		{
 			// The editor is subscribed only after it receives the recipe, so it must not raise
-			// OnRecipeEdited from SetParamenters.
+			// OnRecipeEdited from SetParameters.
 			var recipeEditor = owner.PushActivity<RecipeEditor>();
-			recipeEditor.SetParamenters (this.recipe);
+			recipeEditor.SetParameters (this.recipe);
 			recipeEditor.OnRecipeEdited += HandleOnRecipeEdited;
 		}
 
@@ -420,14 +418,14 @@ namespace Cyvatix.Activities.Cookbook
 		public void Register (IOwner owner)
 		{
 			this.owner = owner;
-			this.owner.CurrentUserChanged += OwnerhandleCurrentUserChanged;
+			this.owner.CurrentUserChanged += HandleCurrentUserChanged;
 		}
 		/// <summary>
 		/// Must pair with Register; afterwards any handler that reads owner would fail.
 		/// </summary>
 		public void Unregister ()
 		{
-			owner.CurrentUserChanged -= OwnerhandleCurrentUserChanged;
+			owner.CurrentUserChanged -= HandleCurrentUserChanged;
 			this.owner = null;
 		}
 		public Widget Widget {

@@ -66,7 +66,7 @@ namespace Cyvatix.Activities.Cookbook
 			if (nvUsers.NodeSelection.SelectedNode != null) {
 				PersonAdapter pnode = ((PersonAdapter)nvUsers.NodeSelection.SelectedNode);
 				// Each click adds an entry of its own, with the share entered for it.
-				userSelectedStorage.AddNode (new PersonAdapter (pnode.Person, sbProcentageEaten.Value));
+				userSelectedStorage.AddNode (new PersonAdapter (pnode.Person, sbPercentageEaten.Value));
 				checkSelectedPeople ();
 			}
 		}
@@ -121,7 +121,7 @@ namespace Cyvatix.Activities.Cookbook
 		public Widget Widget {
 			get {
 				// The dialog itself is the activity's widget; no separate container is built.
-				return (Widget)this;
+				return this;
 			}
 		}
 

@@ -16,7 +16,7 @@ namespace Cyvatix.Activities.Cookbook {
         
         private Gtk.Table table1;
         
-        private Gtk.CheckButton cbExpirateDate;
+        private Gtk.CheckButton cbExpirationDate;
         
         private Gtk.CheckButton cbRating;
         
@@ -115,17 +115,17 @@ namespace Cyvatix.Activities.Cookbook {
             this.table1.RowSpacing = ((uint)(6));
             this.table1.ColumnSpacing = ((uint)(6));
             // Container child table1.Gtk.Table+TableChild
-            this.cbExpirateDate = new Gtk.CheckButton();
-            this.cbExpirateDate.TooltipMarkup = "Search by expiration date, and the recipes with fooditems about to expire will be at the top of the list.\nSelect the importance in the scale.";
-            this.cbExpirateDate.CanFocus = true;
-            this.cbExpirateDate.Name = "cbExpirateDate";
+            this.cbExpirationDate = new Gtk.CheckButton();
+            this.cbExpirationDate.TooltipMarkup = "Search by expiration date, and the recipes with fooditems about to expire will be at the top of the list.\nSelect the importance in the scale.";
+            this.cbExpirationDate.CanFocus = true;
+            this.cbExpirationDate.Name = "cbExpirationDate";
             // A leading underscore marks the mnemonic letter because UseUnderline is set; Alt+X
             // toggles this box.
-            this.cbExpirateDate.Label = Mono.Unix.Catalog.GetString("E_xpiration date");
-            this.cbExpirateDate.DrawIndicator = true;
-            this.cbExpirateDate.UseUnderline = true;
-            this.table1.Add(this.cbExpirateDate);
-            Gtk.Table.TableChild w2 = ((Gtk.Table.TableChild)(this.table1[this.cbExpirateDate]));
+            this.cbExpirationDate.Label = Mono.Unix.Catalog.GetString("E_xpiration date");
+            this.cbExpirationDate.DrawIndicator = true;
+            this.cbExpirationDate.UseUnderline = true;
+            this.table1.Add(this.cbExpirationDate);
+            Gtk.Table.TableChild w2 = ((Gtk.Table.TableChild)(this.table1[this.cbExpirationDate]));
             w2.XOptions = Gtk.AttachOptions.Fill;
             w2.YOptions = Gtk.AttachOptions.Fill;
             // Container child table1.Gtk.Table+TableChild
@@ -426,7 +426,7 @@ namespace Cyvatix.Activities.Cookbook {
             // beyond re-applying the checkbox states.
             this.scRating.ValueChanged += new System.EventHandler(this.SearchCriteriaChanged);
             this.cbRating.Toggled += new System.EventHandler(this.SearchCriteriaChanged);
-            this.cbExpirateDate.Toggled += new System.EventHandler(this.SearchCriteriaChanged);
+            this.cbExpirationDate.Toggled += new System.EventHandler(this.SearchCriteriaChanged);
             this.entSearchRecipes.Activated += new System.EventHandler(this.OnEntSearchRecipesActivated);
             this.btnCreateRecipe.Clicked += new System.EventHandler(this.OnCreateRecipeClick);
         }

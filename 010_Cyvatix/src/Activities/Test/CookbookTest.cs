@@ -106,7 +106,7 @@ namespace Cyvatix.Test
 
       Button picture = Field<Button>(viewer, "imgRecipe");
       Assert.IsTrue(picture.Visible);
-      Gtk.Window big = Field<Gtk.Window>(viewer, "w");
+      Gtk.Window big = Field<Gtk.Window>(viewer, "bigVersionWindow");
       List<string> warnings = new List<string>();
       uint handler = GLib.Log.SetLogHandler("Gtk", GLib.LogLevelFlags.Warning, (domain, level, message) => warnings.Add(message));
       picture.Click();
@@ -150,7 +150,7 @@ namespace Cyvatix.Test
       Answer<UserSelector>(d =>
       {
         Select(Field<NodeView>(d, "nvUsers"), 0);
-        Field<SpinButton>(d, "sbProcentageEaten").Value = 25;
+        Field<SpinButton>(d, "sbPercentageEaten").Value = 25;
         Field<Button>(d, "btnAddUser").Click();
         Field<Button>(d, "buttonOk").Click();
       });
@@ -186,7 +186,7 @@ namespace Cyvatix.Test
       Field<Entry>(creater, "entCategories").Text = "Sauce, Quick";
       Field<TextView>(creater, "tvDirections").Buffer.Text = "Melt the butter.\nBrown it.";
       Field<ComboBox>(creater, "cbxMealtype").Active = 0;
-      Field<SpinButton>(creater, "sbMinuts").Value = 10;
+      Field<SpinButton>(creater, "sbMinutes").Value = 10;
       Assert.IsFalse(save.Sensitive);
       Answer<IngredientSelector>(d => Pick(d, "Butter, salted", 100));
       Field<Button>(creater, "btnAddIngredient").Click();
