@@ -21,7 +21,7 @@ namespace Cyvatix.Activities.Person
 	{
 		private Gtk.HBox hbox2;
 		private Gtk.VBox vbox2;
-		private Gtk.Table table2PersonViewer;
+		private Gtk.Table profileTable;
 		private Gtk.HBox hbox3;
 		private Gtk.Label lbDiet;
 		private Gtk.Label label2;
@@ -38,9 +38,9 @@ namespace Cyvatix.Activities.Person
 		private Gtk.HButtonBox hbuttonbox6;
 		private Gtk.Button btChangeDiet;
 		private Gtk.HButtonBox hbuttonbox2;
-		private Gtk.Button button314UserProf;
+		private Gtk.Button btEditUserProfile;
 		private Gtk.VBox vbox4;
-		private Gtk.VBox vbox5ViewExercises;
+		private Gtk.VBox exercisesBox;
 		private Gtk.Label lbExercises;
 		private Gtk.HBox hbox1;
 		private Gtk.VBox vbox6;
@@ -68,11 +68,11 @@ namespace Cyvatix.Activities.Person
 			this.vbox2.Spacing = 6;
 			// The table has 6 rows and 2 columns. Row 0 holds the full name across both columns,
 			// and rows 1 to 5 each hold a caption in column 0 and its value in column 1.
-			this.table2PersonViewer = new Gtk.Table (6u, 2u, false);
-			this.table2PersonViewer.Name = "table2PersonViewer";
-			this.table2PersonViewer.RowSpacing = 9u;
-			this.table2PersonViewer.ColumnSpacing = 9u;
-			this.table2PersonViewer.BorderWidth = 9u;
+			this.profileTable = new Gtk.Table (6u, 2u, false);
+			this.profileTable.Name = "profileTable";
+			this.profileTable.RowSpacing = 9u;
+			this.profileTable.ColumnSpacing = 9u;
+			this.profileTable.BorderWidth = 9u;
 			this.hbox3 = new Gtk.HBox ();
 			this.hbox3.Name = "hbox3";
 			this.hbox3.Spacing = 6;
@@ -86,8 +86,8 @@ namespace Cyvatix.Activities.Person
 			lbDietChild.Position = 0;
 			lbDietChild.Expand = false;
 			lbDietChild.Fill = false;
-			this.table2PersonViewer.Add (this.hbox3);
-			Gtk.Table.TableChild hbox3Child = (Gtk.Table.TableChild)this.table2PersonViewer [this.hbox3];
+			this.profileTable.Add (this.hbox3);
+			Gtk.Table.TableChild hbox3Child = (Gtk.Table.TableChild)this.profileTable [this.hbox3];
 			// The diet value sits in row 5, column 1, next to its caption label7. Both are hidden
 			// at run time.
 			hbox3Child.TopAttach = 5u;
@@ -101,8 +101,8 @@ namespace Cyvatix.Activities.Person
 			this.label2.Xpad = 5;
 			this.label2.Xalign = 0f;
 			this.label2.LabelProp = Mono.Unix.Catalog.GetString ("User name:");
-			this.table2PersonViewer.Add (this.label2);
-			Gtk.Table.TableChild label2Child = (Gtk.Table.TableChild)this.table2PersonViewer [this.label2];
+			this.profileTable.Add (this.label2);
+			Gtk.Table.TableChild label2Child = (Gtk.Table.TableChild)this.profileTable [this.label2];
 			label2Child.TopAttach = 1u;
 			label2Child.BottomAttach = 2u;
 			label2Child.XOptions = Gtk.AttachOptions.Fill;
@@ -112,8 +112,8 @@ namespace Cyvatix.Activities.Person
 			this.label3.Xpad = 5;
 			this.label3.Xalign = 0f;
 			this.label3.LabelProp = Mono.Unix.Catalog.GetString ("Date of birth:");
-			this.table2PersonViewer.Add (this.label3);
-			Gtk.Table.TableChild label3Child = (Gtk.Table.TableChild)this.table2PersonViewer [this.label3];
+			this.profileTable.Add (this.label3);
+			Gtk.Table.TableChild label3Child = (Gtk.Table.TableChild)this.profileTable [this.label3];
 			label3Child.TopAttach = 2u;
 			label3Child.BottomAttach = 3u;
 			label3Child.XOptions = Gtk.AttachOptions.Fill;
@@ -123,8 +123,8 @@ namespace Cyvatix.Activities.Person
 			this.label4.Xpad = 5;
 			this.label4.Xalign = 0f;
 			this.label4.LabelProp = Mono.Unix.Catalog.GetString ("Height:");
-			this.table2PersonViewer.Add (this.label4);
-			Gtk.Table.TableChild label4Child = (Gtk.Table.TableChild)this.table2PersonViewer [this.label4];
+			this.profileTable.Add (this.label4);
+			Gtk.Table.TableChild label4Child = (Gtk.Table.TableChild)this.profileTable [this.label4];
 			label4Child.TopAttach = 3u;
 			label4Child.BottomAttach = 4u;
 			label4Child.XOptions = Gtk.AttachOptions.Fill;
@@ -134,8 +134,8 @@ namespace Cyvatix.Activities.Person
 			this.label5.Xpad = 5;
 			this.label5.Xalign = 0f;
 			this.label5.LabelProp = Mono.Unix.Catalog.GetString ("Weight:");
-			this.table2PersonViewer.Add (this.label5);
-			Gtk.Table.TableChild label5Child = (Gtk.Table.TableChild)this.table2PersonViewer [this.label5];
+			this.profileTable.Add (this.label5);
+			Gtk.Table.TableChild label5Child = (Gtk.Table.TableChild)this.profileTable [this.label5];
 			label5Child.TopAttach = 4u;
 			label5Child.BottomAttach = 5u;
 			label5Child.XOptions = Gtk.AttachOptions.Fill;
@@ -145,8 +145,8 @@ namespace Cyvatix.Activities.Person
 			this.label7.Xpad = 5;
 			this.label7.Xalign = 0f;
 			this.label7.LabelProp = Mono.Unix.Catalog.GetString ("Diet:");
-			this.table2PersonViewer.Add (this.label7);
-			Gtk.Table.TableChild label7Child = (Gtk.Table.TableChild)this.table2PersonViewer [this.label7];
+			this.profileTable.Add (this.label7);
+			Gtk.Table.TableChild label7Child = (Gtk.Table.TableChild)this.profileTable [this.label7];
 			label7Child.TopAttach = 5u;
 			label7Child.BottomAttach = 6u;
 			label7Child.XOptions = Gtk.AttachOptions.Fill;
@@ -155,8 +155,8 @@ namespace Cyvatix.Activities.Person
 			this.lbDateBirth.Name = "lbDateBirth";
 			this.lbDateBirth.Xalign = 0f;
 			this.lbDateBirth.LabelProp = Mono.Unix.Catalog.GetString ("label10");
-			this.table2PersonViewer.Add (this.lbDateBirth);
-			Gtk.Table.TableChild lbDateBirthChild = (Gtk.Table.TableChild)this.table2PersonViewer [this.lbDateBirth];
+			this.profileTable.Add (this.lbDateBirth);
+			Gtk.Table.TableChild lbDateBirthChild = (Gtk.Table.TableChild)this.profileTable [this.lbDateBirth];
 			lbDateBirthChild.TopAttach = 2u;
 			lbDateBirthChild.BottomAttach = 3u;
 			lbDateBirthChild.LeftAttach = 1u;
@@ -168,10 +168,10 @@ namespace Cyvatix.Activities.Person
 			this.lbFullName.Xpad = 5;
 			this.lbFullName.Xalign = 0f;
 			this.lbFullName.LabelProp = Mono.Unix.Catalog.GetString ("User profile");
-			// Markup is enabled because UpDateUser sets bold, enlarged text through Markup.
+			// Markup is enabled because UpdateUser sets bold, enlarged text through Markup.
 			this.lbFullName.UseMarkup = true;
-			this.table2PersonViewer.Add (this.lbFullName);
-			Gtk.Table.TableChild lbFullNameChild = (Gtk.Table.TableChild)this.table2PersonViewer [this.lbFullName];
+			this.profileTable.Add (this.lbFullName);
+			Gtk.Table.TableChild lbFullNameChild = (Gtk.Table.TableChild)this.profileTable [this.lbFullName];
 			// LeftAttach defaults to 0 and TopAttach to 0, so the full name spans both columns of
 			// row 0.
 			lbFullNameChild.RightAttach = 2u;
@@ -181,8 +181,8 @@ namespace Cyvatix.Activities.Person
 			this.lbHeight.Name = "lbHeight";
 			this.lbHeight.Xalign = 0f;
 			this.lbHeight.LabelProp = Mono.Unix.Catalog.GetString ("label11");
-			this.table2PersonViewer.Add (this.lbHeight);
-			Gtk.Table.TableChild lbHeightChild = (Gtk.Table.TableChild)this.table2PersonViewer [this.lbHeight];
+			this.profileTable.Add (this.lbHeight);
+			Gtk.Table.TableChild lbHeightChild = (Gtk.Table.TableChild)this.profileTable [this.lbHeight];
 			lbHeightChild.TopAttach = 3u;
 			lbHeightChild.BottomAttach = 4u;
 			lbHeightChild.LeftAttach = 1u;
@@ -194,8 +194,8 @@ namespace Cyvatix.Activities.Person
 			this.lbUserName.Xalign = 0f;
 			this.lbUserName.LabelProp = Mono.Unix.Catalog.GetString ("label9");
 			this.lbUserName.WidthChars = 25;
-			this.table2PersonViewer.Add (this.lbUserName);
-			Gtk.Table.TableChild lbUserNameChild = (Gtk.Table.TableChild)this.table2PersonViewer [this.lbUserName];
+			this.profileTable.Add (this.lbUserName);
+			Gtk.Table.TableChild lbUserNameChild = (Gtk.Table.TableChild)this.profileTable [this.lbUserName];
 			lbUserNameChild.TopAttach = 1u;
 			lbUserNameChild.BottomAttach = 2u;
 			lbUserNameChild.LeftAttach = 1u;
@@ -206,16 +206,16 @@ namespace Cyvatix.Activities.Person
 			this.lbWeight.Name = "lbWeight";
 			this.lbWeight.Xalign = 0f;
 			this.lbWeight.LabelProp = Mono.Unix.Catalog.GetString ("label12");
-			this.table2PersonViewer.Add (this.lbWeight);
-			Gtk.Table.TableChild lbWeightChild = (Gtk.Table.TableChild)this.table2PersonViewer [this.lbWeight];
+			this.profileTable.Add (this.lbWeight);
+			Gtk.Table.TableChild lbWeightChild = (Gtk.Table.TableChild)this.profileTable [this.lbWeight];
 			lbWeightChild.TopAttach = 4u;
 			lbWeightChild.BottomAttach = 5u;
 			lbWeightChild.LeftAttach = 1u;
 			lbWeightChild.RightAttach = 2u;
 			lbWeightChild.XOptions = Gtk.AttachOptions.Fill;
 			lbWeightChild.YOptions = Gtk.AttachOptions.Fill;
-			this.vbox2.Add (this.table2PersonViewer);
-			Gtk.Box.BoxChild tableChild = (Gtk.Box.BoxChild)this.vbox2 [this.table2PersonViewer];
+			this.vbox2.Add (this.profileTable);
+			Gtk.Box.BoxChild tableChild = (Gtk.Box.BoxChild)this.vbox2 [this.profileTable];
 			tableChild.Position = 0;
 			tableChild.Expand = false;
 			tableChild.Fill = false;
@@ -224,7 +224,7 @@ namespace Cyvatix.Activities.Person
 			this.vbox3.Spacing = 6;
 			this.hbuttonbox6 = new Gtk.HButtonBox ();
 			this.hbuttonbox6.Name = "hbuttonbox6";
-			// The Change Diet box is built but never shown: UpDateUser hides it in both branches.
+			// The Change Diet box is built but never shown: UpdateUser hides it in both branches.
 			this.hbuttonbox6.LayoutStyle = Gtk.ButtonBoxStyle.Spread;
 			this.btChangeDiet = new Gtk.Button ();
 			this.btChangeDiet.TooltipMarkup = "Select another diet";
@@ -257,11 +257,11 @@ namespace Cyvatix.Activities.Person
 			this.hbuttonbox2.Spacing = 9;
 			this.hbuttonbox2.BorderWidth = 9u;
 			this.hbuttonbox2.LayoutStyle = Gtk.ButtonBoxStyle.Start;
-			this.button314UserProf = new Gtk.Button ();
-			this.button314UserProf.TooltipMarkup = "Edit this user profile.";
-			this.button314UserProf.CanFocus = true;
-			this.button314UserProf.Name = "button314UserProf";
-			this.button314UserProf.UseUnderline = true;
+			this.btEditUserProfile = new Gtk.Button ();
+			this.btEditUserProfile.TooltipMarkup = "Edit this user profile.";
+			this.btEditUserProfile.CanFocus = true;
+			this.btEditUserProfile.Name = "btEditUserProfile";
+			this.btEditUserProfile.UseUnderline = true;
 			Gtk.Alignment editProfileAlignment = new Gtk.Alignment (0.5f, 0.5f, 0f, 0f);
 			Gtk.HBox editProfileBox = new Gtk.HBox ();
 			editProfileBox.Spacing = 2;
@@ -273,11 +273,11 @@ namespace Cyvatix.Activities.Person
 			editProfileLabel.UseUnderline = true;
 			editProfileBox.Add (editProfileLabel);
 			editProfileAlignment.Add (editProfileBox);
-			this.button314UserProf.Add (editProfileAlignment);
-			this.hbuttonbox2.Add (this.button314UserProf);
-			Gtk.ButtonBox.ButtonBoxChild button314UserProfChild = (Gtk.ButtonBox.ButtonBoxChild)this.hbuttonbox2 [this.button314UserProf];
-			button314UserProfChild.Expand = false;
-			button314UserProfChild.Fill = false;
+			this.btEditUserProfile.Add (editProfileAlignment);
+			this.hbuttonbox2.Add (this.btEditUserProfile);
+			Gtk.ButtonBox.ButtonBoxChild btEditUserProfileChild = (Gtk.ButtonBox.ButtonBoxChild)this.hbuttonbox2 [this.btEditUserProfile];
+			btEditUserProfileChild.Expand = false;
+			btEditUserProfileChild.Fill = false;
 			this.vbox3.Add (this.hbuttonbox2);
 			Gtk.Box.BoxChild hbuttonbox2Child = (Gtk.Box.BoxChild)this.vbox3 [this.hbuttonbox2];
 			hbuttonbox2Child.Position = 1;
@@ -299,17 +299,17 @@ namespace Cyvatix.Activities.Person
 			vbox2Child.Position = 0;
 			vbox2Child.Expand = false;
 			vbox2Child.Fill = false;
-			this.vbox5ViewExercises = new Gtk.VBox ();
-			this.vbox5ViewExercises.Name = "vbox5ViewExercises";
-			this.vbox5ViewExercises.Spacing = 9;
-			this.vbox5ViewExercises.BorderWidth = 9u;
+			this.exercisesBox = new Gtk.VBox ();
+			this.exercisesBox.Name = "exercisesBox";
+			this.exercisesBox.Spacing = 9;
+			this.exercisesBox.BorderWidth = 9u;
 			this.lbExercises = new Gtk.Label ();
 			this.lbExercises.Name = "lbExercises";
 			this.lbExercises.Xalign = 0f;
 			this.lbExercises.LabelProp = Mono.Unix.Catalog.GetString ("<big>Exercises:</big>");
 			this.lbExercises.UseMarkup = true;
-			this.vbox5ViewExercises.Add (this.lbExercises);
-			Gtk.Box.BoxChild lbExercisesChild = (Gtk.Box.BoxChild)this.vbox5ViewExercises [this.lbExercises];
+			this.exercisesBox.Add (this.lbExercises);
+			Gtk.Box.BoxChild lbExercisesChild = (Gtk.Box.BoxChild)this.exercisesBox [this.lbExercises];
 			lbExercisesChild.Position = 0;
 			lbExercisesChild.Expand = false;
 			lbExercisesChild.Fill = false;
@@ -333,8 +333,8 @@ namespace Cyvatix.Activities.Person
 			this.hbox1.Add (this.vbox6);
 			Gtk.Box.BoxChild vbox6Child = (Gtk.Box.BoxChild)this.hbox1 [this.vbox6];
 			vbox6Child.Position = 0;
-			this.vbox5ViewExercises.Add (this.hbox1);
-			Gtk.Box.BoxChild hbox1Child = (Gtk.Box.BoxChild)this.vbox5ViewExercises [this.hbox1];
+			this.exercisesBox.Add (this.hbox1);
+			Gtk.Box.BoxChild hbox1Child = (Gtk.Box.BoxChild)this.exercisesBox [this.hbox1];
 			hbox1Child.Position = 1;
 			this.hbuttonbox3 = new Gtk.HButtonBox ();
 			this.hbuttonbox3.Name = "hbuttonbox3";
@@ -405,16 +405,16 @@ namespace Cyvatix.Activities.Person
 			btRegisterExChild.Position = 2;
 			btRegisterExChild.Expand = false;
 			btRegisterExChild.Fill = false;
-			this.vbox5ViewExercises.Add (this.hbuttonbox3);
-			Gtk.Box.BoxChild hbuttonbox3Child = (Gtk.Box.BoxChild)this.vbox5ViewExercises [this.hbuttonbox3];
+			this.exercisesBox.Add (this.hbuttonbox3);
+			Gtk.Box.BoxChild hbuttonbox3Child = (Gtk.Box.BoxChild)this.exercisesBox [this.hbuttonbox3];
 			hbuttonbox3Child.Position = 2;
 			hbuttonbox3Child.Expand = false;
 			hbuttonbox3Child.Fill = false;
-			this.hbox2.Add (this.vbox5ViewExercises);
+			this.hbox2.Add (this.exercisesBox);
 			// The exercise panel is left at the default Expand and Fill, so it takes the extra
 			// width while the profile column stays at its natural size.
-			Gtk.Box.BoxChild vbox5Child = (Gtk.Box.BoxChild)this.hbox2 [this.vbox5ViewExercises];
-			vbox5Child.Position = 1;
+			Gtk.Box.BoxChild exercisesBoxChild = (Gtk.Box.BoxChild)this.hbox2 [this.exercisesBox];
+			exercisesBoxChild.Position = 1;
 			this.Add (this.hbox2);
 			// Child can only be null if the Add above failed. The guard avoids calling ShowAll on
 			// nothing.
@@ -422,10 +422,10 @@ namespace Cyvatix.Activities.Person
 				this.Child.ShowAll ();
 			}
 			// The children are shown with ShowAll before the container itself is hidden, so a
-			// later Show on this widget reveals everything at once. UpDateUser then hides the
+			// later Show on this widget reveals everything at once. UpdateUser then hides the
 			// parts that must stay hidden.
 			this.Hide ();
-			this.button314UserProf.Clicked += new System.EventHandler (this.btEditUserProfileOnClick);
+			this.btEditUserProfile.Clicked += new System.EventHandler (this.btEditUserProfileOnClick);
 			this.ExerciseView.CursorChanged += new System.EventHandler (this.OnExerciseViewCursorChanged);
 			// Activating a row (double-click or Enter) opens the same editor as the Edit button.
 			// The handler takes EventArgs, so RowActivatedArgs is accepted.
@@ -484,10 +484,10 @@ namespace Cyvatix.Activities.Person
 		}
 		public void HandleShown(object sender, EventArgs e)
 		{
-			UpDateUser();
+			UpdateUser();
 		}
 		
-		private void UpDateUser ()
+		private void UpdateUser ()
 		{
 			// This runs both on Shown and on CurrentUserChanged, and it reads owner, so Register
 			// must be called before the widget is first shown. With no user, the fields are
@@ -504,9 +504,9 @@ namespace Cyvatix.Activities.Person
 				// never appear on this screen.
 				this.lbDiet.Hide();
 				this.label7.Hide();
-				this.button314UserProf.Sensitive = true;
+				this.btEditUserProfile.Sensitive = true;
 				this.btChangeDiet.Hide();
-				this.vbox5ViewExercises.Show();
+				this.exercisesBox.Show();
 				// The exercise list is rebuilt from scratch on every refresh, so switching users
 				// never leaves the old user's rows behind.
 				PopulateExerciseList();
@@ -520,20 +520,20 @@ namespace Cyvatix.Activities.Person
 				this.lbHeight.Text = "";
 				this.label7.Hide();
 				this.lbDiet.Text = "";
-				this.button314UserProf.Sensitive = false;
+				this.btEditUserProfile.Sensitive = false;
 				// Setting Visible to false has the same effect as Hide. Disabling the button as
 				// well keeps it inactive even if something shows it again.
 				this.btChangeDiet.Visible = false;
 				this.btChangeDiet.Sensitive = false;
 				// Anonymous users get no exercise panel at all, so its buttons cannot act without
 				// a user.
-				this.vbox5ViewExercises.Hide();		
+				this.exercisesBox.Hide();		
 			}	
 		}		
 		
 		private void HandleUserChanged(object sender, PersonEventArgs e)
 		{
-			UpDateUser();
+			UpdateUser();
 		}
 
 		public void Register(IOwner owner)
@@ -563,7 +563,7 @@ namespace Cyvatix.Activities.Person
 				{
 					// The labels are refreshed only on Accept, which is taken to mean the editor
 					// changed the user; the main window's user chooser shows the new name.
-					UpDateUser();
+					UpdateUser();
 					this.owner.UpdateUserList();
 				}		
 			ped.Destroy();
@@ -581,7 +581,7 @@ namespace Cyvatix.Activities.Person
 			red.Register(this.owner);
 			ResponseType res=(ResponseType) red.Run();
 			if(res==ResponseType.Ok)
-				exerciseList.AddNode(new ExerciseAdapter((red.Exercise)));
+				exerciseList.AddNode(new ExerciseAdapter(red.Exercise));
 			red.Unregister();
 			red.Destroy();
 
@@ -628,7 +628,7 @@ namespace Cyvatix.Activities.Person
 		{
 			this.exerciseList.Clear();
 			// The list is cleared first, so repeated calls do not duplicate rows. This is only
-			// reached from the signed-in branch of UpDateUser, where owner.CurrentUser is not
+			// reached from the signed-in branch of UpdateUser, where owner.CurrentUser is not
 			// null.
 			foreach (Cyvatix.BusinessLogic.Exercise ex in owner.CurrentUser.GetPerformedExercises())
 				this.exerciseList.AddNode(new ExerciseAdapter(ex));

@@ -39,7 +39,7 @@ namespace Cyvatix.Test
         Field<ComboBox>(d, "genderCombobox").Active = (int)Gender.Female;
         ((Button)Array.Find(d.ActionArea.Children, b => ((Button)b).Label == Stock.Save)).Click();
       });
-      Field<Button>(profile, "button314UserProf").Click();
+      Field<Button>(profile, "btEditUserProfile").Click();
 
       Assert.AreEqual("Tess User", Field<Label>(profile, "lbFullName").Text);
       Assert.AreEqual("68 kg.", Field<Label>(profile, "lbWeight").Text);
