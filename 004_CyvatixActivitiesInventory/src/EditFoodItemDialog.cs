@@ -13,8 +13,8 @@ namespace Cyvatix.Activities.Inventory
 		/// Snapshot of the item's open state and expiry date taken on entry, so DontSave can put
 		/// both back.
 		/// </summary>
-		private System.DateTime SavedEx;
-		private bool Savedisopen;
+		private System.DateTime savedExpirationDate;
+		private bool savedIsOpen;
 			
 		public EditFoodItemDialog(Cyvatix.BusinessLogic.FoodItem food)
 		{
@@ -26,9 +26,9 @@ namespace Cyvatix.Activities.Inventory
 			// Must be read before chOpen.Active is set below. The Toggled handler is already
 			// connected by Build, so changing the check box calls Open/CloseFoodItem and
 			// overwrites ExpirationDate.
-			SavedEx = foodItem.ExpirationDate;
+			savedExpirationDate = foodItem.ExpirationDate;
 			cal.Date = foodItem.ExpirationDate;
-			Savedisopen = foodItem.IsOpen;
+			savedIsOpen = foodItem.IsOpen;
 			chOpen.Active = foodItem.IsOpen;
 			Title = foodItem.Ingredient.LongDescription;
 		}
@@ -51,25 +51,25 @@ namespace Cyvatix.Activities.Inventory
 		{
 			// Restore the open state first, because Open/CloseFoodItem recompute the expiry date.
 			// The saved date is then written over that result.
-			if(Savedisopen)
+			if(savedIsOpen)
 				foodItem.OpenFoodItem();
 			else
 				foodItem.CloseFoodItem();
 			
-			foodItem.ExpirationDate = SavedEx;
+			foodItem.ExpirationDate = savedExpirationDate;
 		}
 
 		protected virtual void OnBntIngreClicked (object sender, System.EventArgs e)
 		{
-			Cyvatix.Activities.Ingredients.IngredientSelector iss = new Cyvatix.Activities.Ingredients.IngredientSelector(activeIngredient, false);
-			if(iss.Run()==(int)Gtk.ResponseType.Ok)
+			Cyvatix.Activities.Ingredients.IngredientSelector selector = new Cyvatix.Activities.Ingredients.IngredientSelector(activeIngredient, false);
+			if(selector.Run()==(int)Gtk.ResponseType.Ok)
 			{
-				activeIngredient = iss.SelectedIngredient;
+				activeIngredient = selector.SelectedIngredient;
 				lbIngredient.Text = this.Title = activeIngredient.LongDescription;
 			}
 			
 			// The selector is destroyed whether or not the user confirmed.
-			iss.Destroy();
+			selector.Destroy();
 		}
 
 		protected virtual void OnChOpenToggled (object sender, System.EventArgs e)

@@ -20,11 +20,11 @@ namespace Cyvatix.Activities.Inventory
 			Open
 		}
 
-		private FoodItem f;
+		private FoodItem foodItem;
 		public FoodItem FoodItem
 		{
-			get {return this.f;}
-			private set {this.f = value;}
+			get {return this.foodItem;}
+			private set {this.foodItem = value;}
 		}
 		public FoodItemAdapter (FoodItem foodItem)
 		{ 

@@ -6,7 +6,7 @@ using Cyvatix.Activities.FoodRegistration;
 	
 namespace Cyvatix.Activities.Inventory {
 	[System.ComponentModel.ToolboxItem (true)]
-	[CyvatixActivity ("Inventory", false, "Frigde.png")]
+	[CyvatixActivity ("Inventory", false, "Fridge.png")]
 	public partial class InventoryActivity : Gtk.Bin, IActivity {
 		/// <summary>
 		/// The view's widget
@@ -36,8 +36,8 @@ namespace Cyvatix.Activities.Inventory {
 			this.Deletebnt.Sensitive = false;
 			this.ConsumeBnt.Sensitive = false;
 			
-			this.foodItemView.AppendColumn("Food", new CellRendererText(), "text", (((int)FoodItemAdapter.Columns.FoodTitle)));
-			this.foodItemView.AppendColumn("Quantity (g)", new CellRendererText(), "text", (((int)FoodItemAdapter.Columns.Amount)));
+			this.foodItemView.AppendColumn("Food", new CellRendererText(), "text", (int)FoodItemAdapter.Columns.FoodTitle);
+			this.foodItemView.AppendColumn("Quantity (g)", new CellRendererText(), "text", (int)FoodItemAdapter.Columns.Amount);
 			// This column uses a cell data function instead of a column index, so the date is
 			// shown in the short date format of the current culture.
 			this.foodItemView.AppendColumn("Expiration date", new CellRendererText(), delegate(TreeViewColumn column, CellRenderer cell, ITreeNode node)
@@ -47,7 +47,7 @@ namespace Cyvatix.Activities.Inventory {
                     cellText.Text = food.ExpirationDate.ToShortDateString();
                 });
 			
-			this.foodItemView.AppendColumn("Open/Closed", new CellRendererText(), "text", (((int)FoodItemAdapter.Columns.Open)));
+			this.foodItemView.AppendColumn("Open/Closed", new CellRendererText(), "text", (int)FoodItemAdapter.Columns.Open);
 			this.foodItemView.NodeStore = storage;
 		}
 		
