@@ -12,7 +12,7 @@ namespace Cyvatix.Activities {
 		private Gtk.Label label7;
 		private Gtk.Entry EntName;
 		private Gtk.Label label11;
-		private Gtk.Entry entry1;
+		private Gtk.Entry entCalories;
 		private Gtk.Label label8;
 		private Gtk.Table table2;
 		private Gtk.Label label12;
@@ -27,13 +27,13 @@ namespace Cyvatix.Activities {
 		private Gtk.Label label15;
 		private Gtk.SpinButton sbExpMonths;
 		private Gtk.SpinButton sbExpYears;
-		private Gtk.Label spExpDays;
-		private Gtk.SpinButton spinbutton5;
+		private Gtk.Label lbExpDays;
+		private Gtk.SpinButton sbExpDays;
 		private Gtk.VBox vbox4;
 		private Gtk.HBox hbox9;
 		private Gtk.Label label10;
 		private Gtk.Entry entAmount;
-		private Gtk.Button button67;
+		private Gtk.Button btAddNutrient;
 		private Gtk.ScrolledWindow GtkScrolledWindow;
 		private Gtk.TreeView tvNutrients;
 		private Gtk.HSeparator hseparator3;
@@ -118,8 +118,8 @@ namespace Cyvatix.Activities {
 			this.label11 = CreateLabel("label11", "Calories per 100 g.: (e.g. 1000)", true);
 			PackInBox(this.vbox3, this.label11, 3, false, false);
 
-			this.entry1 = CreateEntry("entry1");
-			PackInBox(this.vbox3, this.entry1, 4, false, false);
+			this.entCalories = CreateEntry("entCalories");
+			PackInBox(this.vbox3, this.entCalories, 4, false, false);
 
 			this.label8 = CreateLabel("label8", "Shelf life:", true);
 			PackInBox(this.vbox3, this.label8, 5, false, false);
@@ -157,10 +157,10 @@ namespace Cyvatix.Activities {
 			AttachToTable(this.table3, this.sbExpMonths, 1, 2, 1, 2);
 			this.sbExpYears = CreateSpinButton("sbExpYears", 100D);
 			AttachToTable(this.table3, this.sbExpYears, 1, 2, 0, 1);
-			this.spExpDays = CreateLabel("spExpDays", "Days", false);
-			AttachToTable(this.table3, this.spExpDays, 0, 1, 2, 3);
-			this.spinbutton5 = CreateSpinButton("spinbutton5", 31D);
-			AttachToTable(this.table3, this.spinbutton5, 1, 2, 2, 3);
+			this.lbExpDays = CreateLabel("lbExpDays", "Days", false);
+			AttachToTable(this.table3, this.lbExpDays, 0, 1, 2, 3);
+			this.sbExpDays = CreateSpinButton("sbExpDays", 31D);
+			AttachToTable(this.table3, this.sbExpDays, 1, 2, 2, 3);
 			PackInBox(this.vbox3, this.table3, 8, false, false);
 
 			// Fill without expand keeps the details column at its natural width, so extra space
@@ -183,8 +183,8 @@ namespace Cyvatix.Activities {
 			this.entAmount.WidthRequest = 50;
 			PackInBox(this.hbox9, this.entAmount, 1, false, false);
 
-			this.button67 = CreateIconButton("button67", "gtk-ok", "Add");
-			PackInBox(this.hbox9, this.button67, 2, true, true);
+			this.btAddNutrient = CreateIconButton("btAddNutrient", "gtk-ok", "Add");
+			PackInBox(this.hbox9, this.btAddNutrient, 2, true, true);
 
 			PackInBox(this.vbox4, this.hbox9, 0, false, false);
 

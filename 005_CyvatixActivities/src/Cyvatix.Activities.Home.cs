@@ -19,7 +19,7 @@ namespace Cyvatix.Activities
 
 		private global::Gtk.Button btUserProfile;
 
-		private global::Gtk.Button button18;
+		private global::Gtk.Button btIngredients;
 
 		protected virtual void Build()
 		{
@@ -119,13 +119,13 @@ namespace Cyvatix.Activities
 			w7.XOptions = ((global::Gtk.AttachOptions)(4));
 			w7.YOptions = ((global::Gtk.AttachOptions)(4));
 			// Container child tbHome.Gtk.Table+TableChild
-			this.button18 = new global::Gtk.Button();
-			this.button18.CanFocus = true;
-			this.button18.Name = "button18";
-			this.button18.UseUnderline = true;
-			this.button18.Label = global::Mono.Unix.Catalog.GetString("View all ingredients");
-			this.tbHome.Add(this.button18);
-			global::Gtk.Table.TableChild w8 = ((global::Gtk.Table.TableChild)(this.tbHome[this.button18]));
+			this.btIngredients = new global::Gtk.Button();
+			this.btIngredients.CanFocus = true;
+			this.btIngredients.Name = "btIngredients";
+			this.btIngredients.UseUnderline = true;
+			this.btIngredients.Label = global::Mono.Unix.Catalog.GetString("View all ingredients");
+			this.tbHome.Add(this.btIngredients);
+			global::Gtk.Table.TableChild w8 = ((global::Gtk.Table.TableChild)(this.tbHome[this.btIngredients]));
 			w8.TopAttach = ((uint)(2));
 			w8.BottomAttach = ((uint)(3));
 			w8.XOptions = ((global::Gtk.AttachOptions)(4));

@@ -17,7 +17,7 @@ namespace Cyvatix.Activities
 			btCookbook.Clicked += delegate { owner.PushActivity("Cookbook"); };
 			btInventory.Clicked += delegate { owner.PushActivity("Inventory"); };
 			btAddRecipe.Clicked += delegate { owner.PushActivity("Create recipe"); };
-			button18.Clicked += delegate { owner.PushActivity("Ingredients"); };
+			btIngredients.Clicked += delegate { owner.PushActivity("Ingredients"); };
 			btAdministration.Clicked += delegate { owner.PushActivity("User administration"); };
 			btUserProfile.Clicked += delegate { owner.PushActivity("User profile"); };
 			btAddMeal.Clicked += delegate { owner.PushActivity("Cookbook"); };

@@ -9,7 +9,7 @@ namespace Cyvatix.Activities.ShoppingList
 	/// chosen.
 	/// </summary>
 	[System.ComponentModel.ToolboxItem(true)]
-	[CyvatixActivity("Shopping shoppingList", true)]
+	[CyvatixActivity("Shopping list", true)]
 	public partial class ShoppingListActivity : Gtk.Bin, IActivity
 	{
 		TreeStore IngredientStore;

@@ -435,7 +435,7 @@ namespace Cyvatix.Main
 		{
 			// Looked up by this exact name; the indexer throws KeyNotFoundException if no plugin
 			// registered it.
-			shoppingList = (IActivity)plugins["Shopping shoppingList"].Invoke(new object[] {});
+			shoppingList = (IActivity)plugins["Shopping list"].Invoke(new object[] {});
 			shoppingList.Register(this);
 			ShoppingListBox.Add(shoppingList.Widget);
 			shoppingList.Widget.Show();

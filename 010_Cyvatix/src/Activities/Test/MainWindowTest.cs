@@ -52,7 +52,7 @@ namespace Cyvatix.Test
     {
       var screens = new Dictionary<string, string> { { "btRegisterGrocery", "Food registration" },
         { "btCookbook", "Cookbook" }, { "btInventory", "Inventory" }, { "btAddRecipe", "Create recipe" },
-        { "button18", "Ingredients" }, { "btUserProfile", "User profile" }, { "btAddMeal", "Cookbook" } };
+        { "btIngredients", "Ingredients" }, { "btUserProfile", "User profile" }, { "btAddMeal", "Cookbook" } };
       foreach (var screen in screens)
       {
         window.HomeActivity();
