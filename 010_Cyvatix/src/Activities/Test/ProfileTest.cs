@@ -60,7 +60,7 @@ namespace Cyvatix.Test
         ChooseUser("testuser");
         Assert.IsFalse(save.Sensitive, "a user without a sport");
         Field<ComboBox>(window, "userCombobox").Active = -1;
-        Select(Field<NodeView>(Field<ChooseSportsActivity>(d, "cs"), "nvSportsActivity"), 0);
+        Select(Field<NodeView>(Field<ChooseSportsActivity>(d, "sportsChooser"), "nvSportsActivity"), 0);
         Assert.IsFalse(save.Sensitive, "a sport without a user");
         ChooseUser("testuser");
         Field<SpinButton>(d, "spbtHours").Value = 1;

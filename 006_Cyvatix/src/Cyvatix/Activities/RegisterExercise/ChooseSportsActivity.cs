@@ -11,7 +11,7 @@ namespace Cyvatix.Activities.RegisterExercise
 		/// Every node is a SportsAdapter, so the casts in the cell function and handlers rely on
 		/// only SportsAdapter nodes being added here.
 		/// </summary>
-		private NodeStore sportsNode = new NodeStore(typeof(SportsAdapter));
+		private NodeStore sportsStore = new NodeStore(typeof(SportsAdapter));
 		private IOwner owner;
 
 		private Gtk.VBox vbox5;
@@ -25,13 +25,13 @@ namespace Cyvatix.Activities.RegisterExercise
 		public ChooseSportsActivity()
         {
             this.Build();
-			nvSportsActivity.NodeStore = sportsNode;
+			nvSportsActivity.NodeStore = sportsStore;
 			// Column 0 reads the adapter's first node column, while the MET column below is filled
 			// by CellDataFunc instead.
 			nvSportsActivity.AppendColumn("Sports Activity", new Gtk.CellRendererText(), "text", 0);
 			nvSportsActivity.AppendColumn("METs", new Gtk.CellRendererText(), new Gtk.NodeCellDataFunc(CellDataFunc));
 			foreach(Cyvatix.BusinessLogic.SportsActivity item in Cyvatix.BusinessLogic.SportsActivity.ListActivities())
-				sportsNode.AddNode(new SportsAdapter(item));
+				sportsStore.AddNode(new SportsAdapter(item));
 
 			// Nothing is selected at start, so edit and delete stay disabled until the cursor
 			// lands on a row.
@@ -56,7 +56,7 @@ namespace Cyvatix.Activities.RegisterExercise
 		{
 			SportsAdapter item = (SportsAdapter) node;
 			CellRendererText renderer = (CellRendererText)cell;
-			renderer.Text = item.METs.ToString();;
+			renderer.Text = item.METs.ToString();
 		}
 
 		protected virtual void OnBtCreateSportsActivityClicked (object sender, System.EventArgs e)
@@ -71,7 +71,7 @@ namespace Cyvatix.Activities.RegisterExercise
 				// that was not persisted.
 				Cyvatix.BusinessLogic.SportsActivity record = new Cyvatix.BusinessLogic.SportsActivity(label, met);
 				record.Save();
-				sportsNode.AddNode(new SportsAdapter(record));
+				sportsStore.AddNode(new SportsAdapter(record));
 				Console.WriteLine("It does");
 			}
 			dialog.Destroy();
@@ -89,7 +89,7 @@ namespace Cyvatix.Activities.RegisterExercise
 				{
 					// The row is removed from the store before the record is deleted, and
 					// listeners are told afterwards so they re-read the now changed selection.
-					sportsNode.RemoveNode(node);
+					sportsStore.RemoveNode(node);
 					node.SportsActivity.Delete();
 					if(SportsActivityChanged != null) SportsActivityChanged(this, new EventArgs());
 				}
@@ -158,7 +158,7 @@ namespace Cyvatix.Activities.RegisterExercise
 				// Matches by name rather than by object identity, so a different instance with the
 				// same name selects the row; if several rows share the name, the last one wins. A
 				// null value throws.
-				foreach(SportsAdapter node in sportsNode)
+				foreach(SportsAdapter node in sportsStore)
 					if(node.SportsActivity.Name == value.Name)
 						this.nvSportsActivity.NodeSelection.SelectNode(node);
 			}
@@ -189,7 +189,7 @@ namespace Cyvatix.Activities.RegisterExercise
 			this.GtkScrolledWindow = new Gtk.ScrolledWindow();
 			this.GtkScrolledWindow.Name = "GtkScrolledWindow";
 			this.GtkScrolledWindow.ShadowType = Gtk.ShadowType.In;
-			this.nvSportsActivity = new Gtk.NodeView(this.sportsNode);
+			this.nvSportsActivity = new Gtk.NodeView(this.sportsStore);
 			this.nvSportsActivity.CanFocus = true;
 			this.nvSportsActivity.Name = "nvSportsActivity";
 			this.GtkScrolledWindow.Add(this.nvSportsActivity);

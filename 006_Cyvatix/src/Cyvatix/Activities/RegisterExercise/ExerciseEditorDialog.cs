@@ -33,7 +33,7 @@ namespace Cyvatix.Activities.RegisterExercise
         private Gtk.HSeparator hseparator1;
         private Gtk.Button buttonCancel;
         private Gtk.Button buttonOK;
-        private ChooseSportsActivity cs = new ChooseSportsActivity ();
+        private ChooseSportsActivity sportsChooser = new ChooseSportsActivity ();
 
         /// <summary>
         /// Build must run first: it creates every widget the following lines read or write, and
@@ -48,15 +48,15 @@ namespace Cyvatix.Activities.RegisterExercise
             spbtMinutes.Value = exercise.Duration.Minutes;
             calDatePerformed.Date = exercise.PerformedDate;
             // vbChooseSport is left empty by Build; the sport chooser is placed in it here.
-            vbChooseSport.Add (cs);
+            vbChooseSport.Add (sportsChooser);
             // The preselected sport is set before the handler below is attached, so this
-            // assignment never reaches HandleSportsActivityChanged; line 49 sets the button state
-            // for it instead.
-            cs.SportsActivity = exercise.Activity;
-            cs.Show();
-            cs.SportsActivityChanged += HandleSportsActivityChanged;
+            // assignment never reaches HandleSportsActivityChanged; the last line here sets the
+            // button state for it instead.
+            sportsChooser.SportsActivity = exercise.Activity;
+            sportsChooser.Show();
+            sportsChooser.SportsActivityChanged += HandleSportsActivityChanged;
             // An exercise loaded without an activity opens with Save disabled.
-            buttonOK.Sensitive = cs.SportsActivity != null;
+            buttonOK.Sensitive = sportsChooser.SportsActivity != null;
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace Cyvatix.Activities.RegisterExercise
         /// </summary>
         void HandleSportsActivityChanged (object sender, System.EventArgs e)
         {
-            buttonOK.Sensitive = cs.SportsActivity != null;
+            buttonOK.Sensitive = sportsChooser.SportsActivity != null;
         }
 
         protected virtual void OnBtSaveExerciseClicked (object sender, System.EventArgs e)
@@ -83,7 +83,7 @@ namespace Cyvatix.Activities.RegisterExercise
             // The cast truncates the spin values. TimeSpan normalises, so 1 and 45 give 1:45:00
             // and 1 and 60 give 2:00:00.
             TimeSpan duration = new TimeSpan ((int)spbtHours.Value, (int)spbtMinutes.Value, 0);
-            exercise.Activity = cs.SportsActivity;
+            exercise.Activity = sportsChooser.SportsActivity;
             exercise.Duration = duration;
             exercise.PerformedDate = calDatePerformed.Date;
             exercise.Save ();

@@ -9,15 +9,15 @@ namespace Cyvatix.Activities.RegisterExercise
 	{
 		private IOwner owner;
         private Exercise exercise;
-		private ChooseSportsActivity cs = new ChooseSportsActivity();
+		private ChooseSportsActivity sportsChooser = new ChooseSportsActivity();
 
         public RegisterExerciseDialog()
 		{
 			this.Build();
             this.Shown += new EventHandler(HandleShown);
-			vbChooseSport.Add (cs);
-			cs.Show ();
-			cs.SportsActivityChanged += new EventHandler(HandleSportsActivityChanged);
+			vbChooseSport.Add (sportsChooser);
+			sportsChooser.Show ();
+			sportsChooser.SportsActivityChanged += new EventHandler(HandleSportsActivityChanged);
 			this.btSaveExercise.Sensitive=false;
 		}
 		
@@ -53,7 +53,7 @@ namespace Cyvatix.Activities.RegisterExercise
 		{
 			// Throws NullReferenceException if the dialog is shown, the user changes or an activity
 			// is picked before Register or after Unregister, since owner is null then.
-			if (owner.CurrentUser == null || cs.SportsActivity == null)
+			if (owner.CurrentUser == null || sportsChooser.SportsActivity == null)
 				this.btSaveExercise.Sensitive = false;
 			else
 				this.btSaveExercise.Sensitive = true;
@@ -73,9 +73,9 @@ namespace Cyvatix.Activities.RegisterExercise
 		{
 			// Minutes can be 60, giving for example 1 h 60 min, which TimeSpan normalises to
 			// 2:00:00.
-			TimeSpan ts = new TimeSpan((int)this.spbtHours.Value, (int)this.spbtMinutes.Value, 0);
+			TimeSpan duration = new TimeSpan((int)this.spbtHours.Value, (int)this.spbtMinutes.Value, 0);
 			// Save is only enabled with a signed-in user and a picked activity.
-			exercise = new Exercise(this.cs.SportsActivity, ts , owner.CurrentUser, this.calDatePerformed.Date);
+			exercise = new Exercise(this.sportsChooser.SportsActivity, duration, owner.CurrentUser, this.calDatePerformed.Date);
 			exercise.Save();
 		}
 
