@@ -30,14 +30,14 @@ namespace Cyvatix.BusinessLogic
 
 				public IEnumerator<Nutrient> GetEnumerator()
 				{
-					foreach (long foodDescriptionId in owner.cachedValues.Keys)
+					foreach (long nutritionDefinitionId in owner.cachedValues.Keys)
 					{
-						yield return Nutrient.CreateNutritionDefinition(foodDescriptionId);
+						yield return Nutrient.CreateNutritionDefinition(nutritionDefinitionId);
 					}
 
-					foreach (long foodDescriptionId in owner.changedValues.Keys)
+					foreach (long nutritionDefinitionId in owner.changedValues.Keys)
 					{
-						yield return Nutrient.CreateNutritionDefinition(foodDescriptionId);
+						yield return Nutrient.CreateNutritionDefinition(nutritionDefinitionId);
 					}
 				}
 
@@ -187,32 +187,30 @@ namespace Cyvatix.BusinessLogic
 			{
 				foreach (NutritionalValue value in cachedValues.Values)
 				{
-					NutritionalValue value_ = value as NutritionalValue;
-					if (value_.FoodDescriptionId != foodDescriptionId)
+					if (value.FoodDescriptionId != foodDescriptionId)
 					{
 						Debug.Fail("This NutritionDictionary was created for another Ingredient!");
-						value_.FoodDescriptionId = foodDescriptionId;
-						Settings.Repo.Add<NutritionalValue>(value_);
+						value.FoodDescriptionId = foodDescriptionId;
+						Settings.Repo.Add<NutritionalValue>(value);
 					}
 				}
 
 				foreach (NutritionalValue value in changedValues.Values)
 				{
-					NutritionalValue value_ = value as NutritionalValue;
-					if (value_.NutritionalValueId != 0 && value_.FoodDescriptionId == foodDescriptionId)
+					if (value.NutritionalValueId != 0 && value.FoodDescriptionId == foodDescriptionId)
 					{
-						Settings.Repo.Update<NutritionalValue>(value_);
+						Settings.Repo.Update<NutritionalValue>(value);
 					}
 					else
 					{
-						Debug.Assert(value_.FoodDescriptionId == 0, "This NutritionDictionary was created for another Ingredient!");
-						value_.FoodDescriptionId = foodDescriptionId;
-						Settings.Repo.Add<NutritionalValue>(value_);
+						Debug.Assert(value.FoodDescriptionId == 0, "This NutritionDictionary was created for another Ingredient!");
+						value.FoodDescriptionId = foodDescriptionId;
+						Settings.Repo.Add<NutritionalValue>(value);
 					}
 
 					// Saved rows go back to cachedValues, so a later Save only updates them again
 					// when they are set once more.
-					cachedValues.Add(value_.NutritionDefinitionId, value_);
+					cachedValues.Add(value.NutritionDefinitionId, value);
 				}
 
 				changedValues.Clear();
@@ -222,11 +220,10 @@ namespace Cyvatix.BusinessLogic
 				// dropped.
 				foreach (NutritionalValue value in deletedValues.Values)
 				{
-					NutritionalValue value_ = value as NutritionalValue;
-					if (value_.NutritionalValueId != 0 && value_.FoodDescriptionId == foodDescriptionId)
-						Settings.Repo.Delete<NutritionalValue>(value_);
+					if (value.NutritionalValueId != 0 && value.FoodDescriptionId == foodDescriptionId)
+						Settings.Repo.Delete<NutritionalValue>(value);
 					else
-						Debug.Assert(value_.FoodDescriptionId == foodDescriptionId, "This NutritionDictionary was created for another Ingredient!");
+						Debug.Assert(value.FoodDescriptionId == foodDescriptionId, "This NutritionDictionary was created for another Ingredient!");
 				}
 
 				deletedValues.Clear();
@@ -236,19 +233,18 @@ namespace Cyvatix.BusinessLogic
 			{
 				foreach (NutritionalValue value in cachedValues.Values)
 				{
-					NutritionalValue value_ = value as NutritionalValue;
-					if (value_.FoodDescriptionId == foodDescriptionId)
+					if (value.FoodDescriptionId == foodDescriptionId)
 					{
-						Settings.Repo.Delete<NutritionalValue>(value_);
-						value_.FoodDescriptionId = 0;
+						Settings.Repo.Delete<NutritionalValue>(value);
+						value.FoodDescriptionId = 0;
 					}
 					else
-						Debug.Assert(value_.FoodDescriptionId == 0, "This NutritionDictionary was created for another Ingredient!");
+						Debug.Assert(value.FoodDescriptionId == 0, "This NutritionDictionary was created for another Ingredient!");
 
 					// Every cached row is moved to changedValues with its id reset to 0, so a
 					// later Save on the same instance adds the values again under the new
 					// ingredient id.
-					changedValues.Add(value_.NutritionDefinitionId, value_);
+					changedValues.Add(value.NutritionDefinitionId, value);
 				}
 
 				cachedValues.Clear();
@@ -258,23 +254,21 @@ namespace Cyvatix.BusinessLogic
 				// than being deleted twice.
 				foreach (NutritionalValue value in changedValues.Values)
 				{
-					NutritionalValue value_ = value as NutritionalValue;
-					if (value_.FoodDescriptionId == foodDescriptionId)
+					if (value.FoodDescriptionId == foodDescriptionId)
 					{
-						Settings.Repo.Delete<NutritionalValue>(value_);
-						value_.FoodDescriptionId = 0;
+						Settings.Repo.Delete<NutritionalValue>(value);
+						value.FoodDescriptionId = 0;
 					}
 					else
-						Debug.Assert(value_.FoodDescriptionId == 0, "This NutritionDictionary was created for another Ingredient!");
+						Debug.Assert(value.FoodDescriptionId == 0, "This NutritionDictionary was created for another Ingredient!");
 				}
 
 				foreach (NutritionalValue value in deletedValues.Values)
 				{
-					NutritionalValue value_ = value as NutritionalValue;
-					if (value_.FoodDescriptionId == foodDescriptionId)
-						Settings.Repo.Delete<NutritionalValue>(value_);
+					if (value.FoodDescriptionId == foodDescriptionId)
+						Settings.Repo.Delete<NutritionalValue>(value);
 					else
-						Debug.Assert(value_.FoodDescriptionId == 0, "This NutritionDictionary was created for another Ingredient!");
+						Debug.Assert(value.FoodDescriptionId == 0, "This NutritionDictionary was created for another Ingredient!");
 				}
 
 				deletedValues.Clear();
@@ -695,8 +689,6 @@ namespace Cyvatix.BusinessLogic
 			//Make sure all data in the nutrition dictionary is transfered to the row object
 			if (nutrients != null)
 			{
-				List<Nutrient> defs = new List<Nutrient>(Nutrient.ListNutritionDefinitions());
-				
 				if (nutrients.ContainsKey(Nutrient.Protein))
 					row.Protein = nutrients[Nutrient.Protein];
 				if (nutrients.ContainsKey(Nutrient.Carbohydrates))

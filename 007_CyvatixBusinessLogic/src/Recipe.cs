@@ -200,7 +200,7 @@ namespace Cyvatix.BusinessLogic
             // Count is at least 1 after the Add above, so the else branch only runs if Add left
             // the dictionary empty.
             if(this.ratings.Count != 0)
-                this.row.AverageRating = total / (double) this.ratings.Count;
+                this.row.AverageRating = total / this.ratings.Count;
  			else
        		    this.row.AverageRating = total;    
             
@@ -452,7 +452,7 @@ namespace Cyvatix.BusinessLogic
         /// percentage scales only the weight of the cooked item, and servingsMultiplier scales both
         /// what is consumed and the cooked weight.
         /// </summary>
-        public BusinessLogic.FoodItem Cook(double servingsMultiplier, double percentage)
+        public FoodItem Cook(double servingsMultiplier, double percentage)
         {
             double calories = 0;
             double fats = 0;
@@ -486,15 +486,10 @@ namespace Cyvatix.BusinessLogic
 
                 // Nutrient totals use the unscaled recipe quantity, so the resulting
                 // per-ingredient values do not depend on servingsMultiplier.
-                double calories_temp = ingredient.Nutrients[Nutrient.Calories] * gramsRequired;
-                double protein_temp = ingredient.Nutrients[Nutrient.Protein] * gramsRequired;
-                double carbohydrates_temp = ingredient.Nutrients[Nutrient.Carbohydrates] * gramsRequired;
-                double fats_temp = ingredient.Nutrients[Nutrient.Fat] * gramsRequired;
-
-                calories += calories_temp;
-                fats += fats_temp;
-                protein += protein_temp;
-                carbohydrates += carbohydrates_temp;
+                calories += ingredient.Nutrients[Nutrient.Calories] * gramsRequired;
+                fats += ingredient.Nutrients[Nutrient.Fat] * gramsRequired;
+                protein += ingredient.Nutrients[Nutrient.Protein] * gramsRequired;
+                carbohydrates += ingredient.Nutrients[Nutrient.Carbohydrates] * gramsRequired;
                 totalWeight += pair.Value;
             }
 
@@ -538,9 +533,7 @@ namespace Cyvatix.BusinessLogic
             newIngredient.Save();
 
             // The cooked item is given two days before it expires.
-            FoodItem fItemCooked = new FoodItem(totalWeight * servingsMultiplier, newIngredient, DateTime.Now.AddDays(2), true);
-            
-            return fItemCooked;
+            return new FoodItem(totalWeight * servingsMultiplier, newIngredient, DateTime.Now.AddDays(2), true);
         }
 
         /// <summary>
@@ -595,12 +588,11 @@ namespace Cyvatix.BusinessLogic
 
         public static List<Recipe> ListByCriteria(Criteria criteria)
         {
-            List<RecipeRow> result = new List<RecipeRow>();
-            result = GetRecipeByMeal(criteria);
+            List<RecipeRow> result = GetRecipeByMeal(criteria);
             List<Recipe> recipes = new List<Recipe>();
 
-            foreach (RecipeRow id in result)
-                recipes.Add(new Recipe(id));
+            foreach (RecipeRow row in result)
+                recipes.Add(new Recipe(row));
             
             // RemoveIrrelevantRecipes resets searchPriority to 0 on every recipe it keeps, so it
             // must run before the scoring passes below or it would wipe them.
@@ -626,17 +618,14 @@ namespace Cyvatix.BusinessLogic
 
         private static List<Recipe> PrioritiseRecipesAfterRating(List<Recipe> recipes, Criteria criteria)
         {
-            List<Recipe> newRecipes = new List<Recipe>();
-            newRecipes = recipes;
-
-            foreach (Recipe recipe in newRecipes)
+            foreach (Recipe recipe in recipes)
             {
                 // The band from GetRatingPriority is weighted by criteria.ratingPriority; a
                 // negative band therefore lowers the recipe's place.
                 recipe.searchPriority += GetRatingPriority(recipe.AverageRating) * criteria.ratingPriority;
             }
 
-            return newRecipes;
+            return recipes;
         }
 
         /// <summary>
@@ -687,10 +676,7 @@ namespace Cyvatix.BusinessLogic
         
         private static List<Recipe> PrioritiseRecipesAfterDate(List<Recipe> recipes, Criteria criteria)
         {
-            List<Recipe> newRecipes = new List<Recipe>();
-            newRecipes = recipes;
-
-            foreach (Recipe recipe in newRecipes)
+            foreach (Recipe recipe in recipes)
             {
                 // Every ingredient with a stored item adds its own weighted score, so a recipe
                 // using several soon-expiring foods ranks higher.
@@ -703,7 +689,7 @@ namespace Cyvatix.BusinessLogic
                 }
             }
             
-            return newRecipes;
+            return recipes;
         }
 
         /// <summary>
@@ -777,13 +763,11 @@ namespace Cyvatix.BusinessLogic
         /// </summary>
         private static List<Recipe> PrioritiseRecipes(List<Recipe> recipes, List<String> keywords)
         {
-            List<Recipe> newRecipes = new List<Recipe>();
-            newRecipes = recipes;
             bool isContained;
 
             foreach (String keyword in keywords)
             {
-                foreach (Recipe recipe in newRecipes)
+                foreach (Recipe recipe in recipes)
                 {
                     if (recipe.Title.Contains(keyword))
                         recipe.searchPriority += 10;
@@ -824,7 +808,7 @@ namespace Cyvatix.BusinessLogic
                 }
             }
 
-            return newRecipes;
+            return recipes;
         }
 
         /// <summary>
@@ -835,13 +819,11 @@ namespace Cyvatix.BusinessLogic
         /// </summary>
         private static List<Recipe> RemoveIrrelevantRecipes(List<Recipe> recipes, List<String> keywords)
         {
-            List<Recipe> newRecipes = new List<Recipe>();
-            newRecipes = recipes;
             bool isContained;
 
             foreach(String keyword in keywords)
             {
-                foreach (Recipe recipe in newRecipes)
+                foreach (Recipe recipe in recipes)
                 {
                     if(recipe.Title.ToLower().Contains(keyword.ToLower()))
                         recipe.searchPriority++;
@@ -890,20 +872,20 @@ namespace Cyvatix.BusinessLogic
                 }
             }
 
-            for (int i = 0; i < newRecipes.Count; i++ )
+            for (int i = 0; i < recipes.Count; i++ )
             {
                 // i is stepped back after RemoveAt because the next element shifts into the same
                 // index.
-                if (newRecipes[i].searchPriority == keywords.Count * -3)
+                if (recipes[i].searchPriority == keywords.Count * -3)
                 {
-                    newRecipes.RemoveAt(i);
+                    recipes.RemoveAt(i);
                     i--;
                 }
                 else
-                    newRecipes[i].searchPriority = 0;
+                    recipes[i].searchPriority = 0;
             }
 
-            return newRecipes;
+            return recipes;
         }
 
         private static List<RecipeRow> GetRecipeByMeal(Criteria criteria)
@@ -983,37 +965,37 @@ namespace Cyvatix.BusinessLogic
             /// dropped and is set again is moved back to changedRatings, so it is updated instead
             /// of deleted.
             /// </summary>
-            private void setValue(long person, double rating)
+            private void SetValue(long userId, double rating)
             {
                 Rating toChange = null;
 
-                if (cachedRatings.TryGetValue(person, out toChange))
+                if (cachedRatings.TryGetValue(userId, out toChange))
                 {
                     toChange.Score = rating;
 
-                    cachedRatings.Remove(person);
-                    changedRatings.Add(person, toChange);
+                    cachedRatings.Remove(userId);
+                    changedRatings.Add(userId, toChange);
                 }
-                else if (changedRatings.TryGetValue(person, out toChange))
+                else if (changedRatings.TryGetValue(userId, out toChange))
                 {
                     toChange.Score = rating;
                 }
-                else if (deletedRatings.TryGetValue(person, out toChange))
+                else if (deletedRatings.TryGetValue(userId, out toChange))
                 {
                     // re-adding a dropped rating
                     toChange.Score = rating;
 
-                    deletedRatings.Remove(person);
-                    changedRatings.Add(person, toChange);
+                    deletedRatings.Remove(userId);
+                    changedRatings.Add(userId, toChange);
                 }
                 else
                 {
                     toChange = new Rating();
                     toChange.Score = rating;
-                    toChange.UserId = person;
+                    toChange.UserId = userId;
                     toChange.RecipeId = 0;
 
-                    changedRatings.Add(person, toChange);
+                    changedRatings.Add(userId, toChange);
                 }
             }
 
@@ -1024,12 +1006,8 @@ namespace Cyvatix.BusinessLogic
             /// </summary>
             public void Save(long recipeId)
             {
-                Rating r;
-
-                foreach (Rating rating in cachedRatings.Values)
+                foreach (Rating r in cachedRatings.Values)
                 {
-                    r = rating;
-
                     if (r.RecipeId != recipeId)
                     {
                         System.Diagnostics.Debug.Fail("This RatingDictionary was created for another recipe!");
@@ -1038,10 +1016,8 @@ namespace Cyvatix.BusinessLogic
                     }
                 }
 
-                foreach (Rating rating in changedRatings.Values)
+                foreach (Rating r in changedRatings.Values)
                 {
-                    r = rating;
-
                     if (r.RatingId != 0 && r.RecipeId == recipeId)
                     {
                         Settings.Repo.Update<Rating>(r);
@@ -1059,10 +1035,8 @@ namespace Cyvatix.BusinessLogic
 
                 changedRatings.Clear();
 
-                foreach (Rating rating in deletedRatings.Values)
+                foreach (Rating r in deletedRatings.Values)
                 {
-                    r = rating;
-
                     if (r.RatingId != 0 && r.RecipeId == recipeId)
                         Settings.Repo.Delete<Rating>(r);
                     else
@@ -1078,12 +1052,8 @@ namespace Cyvatix.BusinessLogic
             /// </summary>
             public void Delete(long recipeId)
             {
-                Rating r;
-
-                foreach (Rating rating in cachedRatings.Values)
+                foreach (Rating r in cachedRatings.Values)
                 {
-                    r = rating;
-
                     if (r.RecipeId == recipeId)
                     {
                         Settings.Repo.Delete<Rating>(r);
@@ -1097,10 +1067,8 @@ namespace Cyvatix.BusinessLogic
 
                 cachedRatings.Clear();
 
-                foreach (Rating rating in changedRatings.Values)
+                foreach (Rating r in changedRatings.Values)
                 {
-                    r = rating;
-
                     if (r.RatingId != 0 && r.RecipeId == recipeId)
                     {
                         Settings.Repo.Delete<Rating>(r);
@@ -1110,10 +1078,8 @@ namespace Cyvatix.BusinessLogic
                         System.Diagnostics.Debug.Assert(r.RecipeId == 0, "This RatingDictionary was created for another recipe!");
                 }
 
-                foreach (Rating rating in deletedRatings.Values)
+                foreach (Rating r in deletedRatings.Values)
                 {
-                    r = rating;
-
                     if (r.RatingId != 0 && r.RecipeId == recipeId)
                         Settings.Repo.Delete<Rating>(r);
                     else
@@ -1127,7 +1093,7 @@ namespace Cyvatix.BusinessLogic
 
             public void Add(Person key, double value)
             {
-                setValue(key.Id, value);
+                SetValue(key.Id, value);
             }
 
             public bool ContainsKey(Person key)
@@ -1197,7 +1163,7 @@ namespace Cyvatix.BusinessLogic
                 }
                 set
                 {
-                    setValue(key.Id, value);
+                    SetValue(key.Id, value);
                 }
             }
 
@@ -1271,19 +1237,11 @@ namespace Cyvatix.BusinessLogic
                 /// </summary>
                 public IEnumerator<Person> GetEnumerator()
                 {
-                    long currentPerson;
-
                     foreach (long personId in owner.cachedRatings.Keys)
-                    {
-                        currentPerson = personId;
-                        yield return Person.GetById(currentPerson);
-                    }
+                        yield return Person.GetById(personId);
 
                     foreach (long personId in owner.changedRatings.Keys)
-                    {
-                        currentPerson = personId;
-                        yield return Person.GetById(currentPerson);
-                    }
+                        yield return Person.GetById(personId);
                 }
 
                 #endregion
@@ -1381,20 +1339,11 @@ namespace Cyvatix.BusinessLogic
 
             public IEnumerator<KeyValuePair<Person, double>> GetEnumerator()
             {
-                KeyValuePair<long, Rating> r1;
-                KeyValuePair<long, Rating> r2;
-
                 foreach (KeyValuePair<long, Rating> pair in cachedRatings)
-                {
-                    r1 = pair;
-                    yield return new KeyValuePair<Person, double>(Person.GetById(r1.Key), r1.Value.Score);
-                }
+                    yield return new KeyValuePair<Person, double>(Person.GetById(pair.Key), pair.Value.Score);
 
                 foreach (KeyValuePair<long, Rating> pair in changedRatings)
-                {
-                    r2 = pair;
-                    yield return new KeyValuePair<Person, double>(Person.GetById(r2.Key), r2.Value.Score);
-                }
+                    yield return new KeyValuePair<Person, double>(Person.GetById(pair.Key), pair.Value.Score);
             }
 
             #endregion
@@ -1412,7 +1361,7 @@ namespace Cyvatix.BusinessLogic
 
             public void Add(KeyValuePair<Person, double> item)
             {
-                setValue(item.Key.Id, item.Value);
+                SetValue(item.Key.Id, item.Value);
             }
 
             /// <summary>
@@ -1421,22 +1370,15 @@ namespace Cyvatix.BusinessLogic
             /// </summary>
             public void Clear()
             {
-                List<long> keysTemp = new List<long>(cachedRatings.Keys);
-                long toRem;
+                List<long> keys = new List<long>(cachedRatings.Keys);
 
-                foreach (long key in keysTemp)
-                {
-                    toRem = key;
-                    Remove(Person.GetById(toRem));
-                }
+                foreach (long key in keys)
+                    Remove(Person.GetById(key));
 
-                keysTemp = new List<long>(changedRatings.Keys);
+                keys = new List<long>(changedRatings.Keys);
 
-                foreach (long key in keysTemp)
-                {
-                    toRem = key;
-                    Remove(Person.GetById(toRem));
-                }
+                foreach (long key in keys)
+                    Remove(Person.GetById(key));
             }
 
             public bool Contains(KeyValuePair<Person, double> item)
