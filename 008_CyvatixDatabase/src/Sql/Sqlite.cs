@@ -34,8 +34,8 @@ namespace Cyvatix.Database.Sql {
       }
 
       // Remove the trailing ', ' for a valid query and add the closing ')'.
-      _ = sb.Remove(sb.Length - 2, 2);
-      _ = sb.Append(")");
+      sb.Remove(sb.Length - 2, 2);
+      sb.Append(")");
 
       return sb.ToString();
     }
@@ -81,10 +81,10 @@ namespace Cyvatix.Database.Sql {
       }
 
       // Remove the trailing ', ' for a valid query.
-      _ = sb.Remove(sb.Length - 2, 2);
-      _ = values.Remove(values.Length - 2, 2);
+      sb.Remove(sb.Length - 2, 2);
+      values.Remove(values.Length - 2, 2);
       // Add the closing ')' and the values, and select the new primary key afterwards.
-      _ = sb.AppendFormat(") VALUES ({0}); SELECT last_insert_rowid()", values);
+      sb.AppendFormat(") VALUES ({0}); SELECT last_insert_rowid()", values);
 
       return sb.ToString();
     }
@@ -101,9 +101,9 @@ namespace Cyvatix.Database.Sql {
       }
 
       // Remove the trailing ', ' for a valid query.
-      _ = sb.Remove(sb.Length - 2, 2);
+      sb.Remove(sb.Length - 2, 2);
       // Add the identifier clause, so the query knows which row to update.
-      _ = sb.AppendFormat(" WHERE {0}=@{0}", identifier);
+      sb.AppendFormat(" WHERE {0}=@{0}", identifier);
 
       return sb.ToString();
     }
