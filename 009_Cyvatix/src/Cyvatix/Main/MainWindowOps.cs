@@ -88,17 +88,17 @@ namespace Cyvatix.Main
 					try
 					{
 						Assembly asm = Assembly.LoadFile(file);
-						foreach (object o1 in asm.GetCustomAttributes(false)) // CyvatixPlugin?
+						foreach (object assemblyAttribute in asm.GetCustomAttributes(false)) // CyvatixPlugin?
 						{
-							if (o1 is AssemblyCyvatixPluginAttribute)
+							if (assemblyAttribute is AssemblyCyvatixPluginAttribute)
 							{
 								foreach (Type t in asm.GetTypes())
 								{
-									foreach (object o2 in t.GetCustomAttributes(false))
+									foreach (object typeAttribute in t.GetCustomAttributes(false))
 									{
-										if (o2 is CyvatixActivityAttribute)
+										if (typeAttribute is CyvatixActivityAttribute)
 										{
-											CyvatixActivityAttribute activityDefinition = (CyvatixActivityAttribute)o2;
+											CyvatixActivityAttribute activityDefinition = (CyvatixActivityAttribute)typeAttribute;
 											// plugins is filled before pluginIcons, so a failure
 											// in GetIcon leaves a name that has a constructor but
 											// no icon.
@@ -132,8 +132,8 @@ namespace Cyvatix.Main
 			{
 				if (o is CyvatixActivityAttribute)
 				{
-					CyvatixActivityAttribute fa = (CyvatixActivityAttribute)o;
-					return (fa.Name);
+					CyvatixActivityAttribute activityAttribute = (CyvatixActivityAttribute)o;
+					return (activityAttribute.Name);
 				}
 			}
 			return ("Unknown");
@@ -222,23 +222,23 @@ namespace Cyvatix.Main
 				// are not duplicated.
 				activityCombobox.Clear();
 
-                CellRendererPixbuf cell1 = new CellRendererPixbuf();
-                CellRendererText cell2 = new CellRendererText();
-                activityCombobox.PackStart(cell1, false);
-                activityCombobox.PackStart(cell2, true);
+                CellRendererPixbuf iconCell = new CellRendererPixbuf();
+                CellRendererText nameCell = new CellRendererText();
+                activityCombobox.PackStart(iconCell, false);
+                activityCombobox.PackStart(nameCell, true);
 
-                activityCombobox.AddAttribute(cell1, "pixbuf", 1);
-                activityCombobox.AddAttribute(cell2, "text", 0);
+                activityCombobox.AddAttribute(iconCell, "pixbuf", 1);
+                activityCombobox.AddAttribute(nameCell, "text", 0);
 			}
 			else
 				activityStore.Clear();
 
 			TreeIter? currentIter = null;
-			foreach (string m in mainActivities)
+			foreach (string name in mainActivities)
 			{
-				TreeIter t = activityStore.AppendValues(m, pluginIcons[m]);
-				if (m == currentName)
-					currentIter = t;
+				TreeIter iter = activityStore.AppendValues(name, pluginIcons[name]);
+				if (name == currentName)
+					currentIter = iter;
 			}
 
 			// A sub-activity is not in mainActivities, so it is appended to let the chooser still
@@ -266,10 +266,10 @@ namespace Cyvatix.Main
 			{
 				TreeIter iter;
 				activityCombobox.GetActiveIter (out iter);
-				string str = (string)activityCombobox.Model.GetValue (iter, 0);
+				string name = (string)activityCombobox.Model.GetValue (iter, 0);
 				// If the load is refused because the name is unknown or an activity vetoes, the
 				// chooser is reset to the current top.
-				if (!LoadActivity(str))
+				if (!LoadActivity(name))
 					UpdateActivitiesComboBox();
 			}
 		}
@@ -366,7 +366,7 @@ namespace Cyvatix.Main
 			}
 			if (name == null)
 				return (null);
-			return ((T)(object)PushActivity(name));
+			return ((T)PushActivity(name));
 		}
 
 		/// <summary>
