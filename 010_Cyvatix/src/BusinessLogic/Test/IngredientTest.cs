@@ -55,34 +55,34 @@ namespace Cyvatix.BusinessLogic.Test
         [Test]
         public void SearchTest()
         {
-            List<Ingredient> list = new List<Ingredient>(
+            List<Ingredient> dairy = new List<Ingredient>(
                 Ingredient.ListByCategory("Dairy and Egg Products"));
             // The count depends on the contents of the reference data in cyvatix.db3; changing
             // that data changes this number.
-            Assert.AreEqual(236, list.Count);
+            Assert.AreEqual(236, dairy.Count);
 
             // Filtering by category plus description should narrow the result to a single entry.
-            List<Ingredient> list2 = new List<Ingredient>(
+            List<Ingredient> colby = new List<Ingredient>(
                 Ingredient.ListByCategory("Dairy and Egg Products", "Cheese, colby"));
-            Assert.AreEqual(1, list2.Count);
+            Assert.AreEqual(1, colby.Count);
 
             // A misspelled description must return an empty list, not throw.
-            List<Ingredient> list3 = new List<Ingredient>(
+            List<Ingredient> kolby = new List<Ingredient>(
                 Ingredient.ListByCategory("Dairy and Egg Products", "Cheese, kolby"));
-            Assert.IsEmpty(list3);
+            Assert.IsEmpty(kolby);
 
             IList<Nutrient> nutritionList = new List<Nutrient>(
                 Nutrient.ListNutritionDefinitions());
-            // Only adds to the in-memory dictionary of list2[0]; nothing is saved, so the next
+            // Only adds to the in-memory dictionary of colby[0]; nothing is saved, so the next
             // assertions check object state only.
-            list2[0].Nutrients.Add(nutritionList[0], 23);
+            colby[0].Nutrients.Add(nutritionList[0], 23);
 
-            Assert.AreEqual(true, list2[0].Nutrients.ContainsKey(nutritionList[0]));
-            Assert.AreEqual(true, list2[0].Nutrients.Contains(
+            Assert.AreEqual(true, colby[0].Nutrients.ContainsKey(nutritionList[0]));
+            Assert.AreEqual(true, colby[0].Nutrients.Contains(
                 new KeyValuePair<Nutrient, double>(nutritionList[0], 23)));
-            // list[0] is a different ingredient object, so the nutrient added to list2[0] must not
+            // dairy[0] is a different ingredient object, so the nutrient added to colby[0] must not
             // appear on it.
-            Assert.AreEqual(false, list[0].Nutrients.Contains(
+            Assert.AreEqual(false, dairy[0].Nutrients.Contains(
                 new KeyValuePair<Nutrient, double>(nutritionList[0], 23)));
 
         }
