@@ -39,11 +39,11 @@ namespace Cyvatix.Tools {
 
             var fractionDelimiter = new char[]{'/'};
             if (s.Length > 1) {
-                double huh = double.Parse(s[0]);
+                double whole = double.Parse(s[0]);
                 String[] fraction = s[1].Split(fractionDelimiter);
                 // A fraction with no slash leaves fraction[1] missing and throws
                 // IndexOutOfRangeException rather than FormatException.
-                amount = huh + (double.Parse(fraction[0]) / double.Parse(fraction[1]));
+                amount = whole + (double.Parse(fraction[0]) / double.Parse(fraction[1]));
             } else {
                 String[] fraction = s[0].Split(fractionDelimiter);
 
@@ -78,13 +78,13 @@ namespace Cyvatix.Tools {
             List<String> directionList = new List<String>();
 
             filepath = fs.Name;
-            StreamReader str = null;
+            StreamReader reader = null;
             
             try {
                 // The reader is opened by path, not on the passed stream, so the stream can be
                 // closed in finally right after. ISO-8859-1 decodes every byte, so no input is
                 // rejected for its encoding.
-                str = new StreamReader(filepath, Encoding.GetEncoding("ISO-8859-1"));
+                reader = new StreamReader(filepath, Encoding.GetEncoding("ISO-8859-1"));
             } catch (FileNotFoundException) {
             } finally {
                 fs.Close();
@@ -92,9 +92,9 @@ namespace Cyvatix.Tools {
 
             List<Recipe> importedRecipes = new List<Recipe>();
 
-            // If the file was not found, str is still null here and Peek throws.
-            while (str.Peek() != -1) {
-                line = str.ReadLine();
+            // If the file was not found, reader is still null here and Peek throws.
+            while (reader.Peek() != -1) {
+                line = reader.ReadLine();
 
                 // --------- / `----- delimiter
                 if ((line.IndexOf("-----") == 0) && !inRecipe) {
@@ -185,7 +185,7 @@ namespace Cyvatix.Tools {
                 }
             }
 
-            str.Close();
+            reader.Close();
             Console.WriteLine("Done, " + recipeCounter + " recipes counted");
 
             if (importedRecipes.Count == 0)
@@ -197,17 +197,16 @@ namespace Cyvatix.Tools {
             List<String> returnList = new List<String>();
             // Keeps only the words that parse as numbers, in order, so "Yield: 4 servings" gives
             // {"4"}.
-            String[] tmpString = s.Split(new char[] {' '}, StringSplitOptions.RemoveEmptyEntries), returnString;
+            String[] words = s.Split(new char[] {' '}, StringSplitOptions.RemoveEmptyEntries), returnString;
 
-            for (int i = 0; i < tmpString.Length; i++) {
-                double number;
+            for (int i = 0; i < words.Length; i++) {
                 try {
-                    var bool1 = tmpString[i].IndexOf("/") == -1;
-                    if (!bool1) {
+                    var noFraction = words[i].IndexOf("/") == -1;
+                    if (!noFraction) {
                        Console.WriteLine("YOO! WTF MAN!?");
                     }
-                    number = double.Parse(tmpString[i]);
-                    returnList.Add(tmpString[i]);
+                    double.Parse(words[i]);
+                    returnList.Add(words[i]);
                 }
                 catch {
 
