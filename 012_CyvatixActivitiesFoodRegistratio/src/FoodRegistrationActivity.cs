@@ -634,8 +634,7 @@ namespace Cyvatix.Activities.FoodRegistration {
 				IgnoreVideoSourceComboBoxChanged = true;
 				VideoSourceComboBox.SetActiveIter (firstIter.Value);
 				IgnoreVideoSourceComboBoxChanged = false;
-				string path = (string) VideoSources.GetValue (firstIter.Value, 1);
-				currentDevice = path;
+				currentDevice = (string) VideoSources.GetValue (firstIter.Value, 1);
 			}
 			else
 				VideoSourceComboBox.SetActiveIter (NoVideoIter);
@@ -813,11 +812,11 @@ namespace Cyvatix.Activities.FoodRegistration {
 
 		public void Register (IOwner owner) {
 			this.owner = owner;
-			this.owner.ActivityUnloading += OwnerhandleActivityUnloading;
+			this.owner.ActivityUnloading += HandleActivityUnloading;
 		}
 
 		public void Unregister () {
-			this.owner.ActivityUnloading -= OwnerhandleActivityUnloading;
+			this.owner.ActivityUnloading -= HandleActivityUnloading;
 			this.owner = null;
 		}
 		#endregion
@@ -828,14 +827,12 @@ namespace Cyvatix.Activities.FoodRegistration {
 		}
 
 		private void SaveFoodList () {
-			// Setting cancelled before leaving stops OwnerhandleActivityUnloading from showing the
+			// Setting cancelled before leaving stops HandleActivityUnloading from showing the
 			// save dialog for the list that was just written.
 			cancelled = true;
 			
-			foreach (object o in foodList) {
-				FoodItemAdapter item = (FoodItemAdapter)o;
+			foreach (FoodItemAdapter item in foodList)
 				item.FoodItem.Save ();
-			}
 
 			// The list is cleared after every item is saved, so a later unload finds nothing left
 			// to ask about.
@@ -857,7 +854,7 @@ namespace Cyvatix.Activities.FoodRegistration {
 		/// to false so the screen stays, and any other response lets the unload go ahead without
 		/// saving.
 		/// </summary>
-		private void OwnerhandleActivityUnloading (object sender, ActivityUnloadedArgs e) {
+		private void HandleActivityUnloading (object sender, ActivityUnloadedArgs e) {
 			if (!cancelled && e.Activity == this) {
 				SaveDialog sd = new SaveDialog ();
 				ResponseType response = (ResponseType)sd.Run ();
@@ -960,7 +957,7 @@ namespace Cyvatix.Activities.FoodRegistration {
 	
 					// The code is saved before the item is added, so the association persists even
 					// if the list is later cancelled.
-					code = new BarCode (e.Symbol.Data.ToString(), type);
+					code = new BarCode (e.Symbol.Data, type);
 					code.ProductName = selectedIngredient.LongDescription;
 					code.Quantity = 100.0;
 					code.Ingredient = selectedIngredient;
