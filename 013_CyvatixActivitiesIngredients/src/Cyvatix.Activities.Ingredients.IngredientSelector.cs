@@ -2,7 +2,7 @@ namespace Cyvatix.Activities.Ingredients
 {
     public partial class IngredientSelector
     {
-        private IngredientsActivity ingredientsactivity;
+        private IngredientsActivity ingredientsActivity;
         private Gtk.HBox hbox;
         private Gtk.Label lblQuantity;
         private Gtk.SpinButton sbQuantity;
@@ -24,12 +24,12 @@ namespace Cyvatix.Activities.Ingredients
             vBox.Name = "vBox";
             vBox.BorderWidth = 2u;
             // Container child vBox.Gtk.Box+BoxChild
-            this.ingredientsactivity = new IngredientsActivity();
+            this.ingredientsActivity = new IngredientsActivity();
             // Lets the activity receive mouse button presses.
-            this.ingredientsactivity.Events = Gdk.EventMask.ButtonPressMask;
-            this.ingredientsactivity.Name = "ingredientsactivity";
-            vBox.Add(this.ingredientsactivity);
-            Gtk.Box.BoxChild activityChild = (Gtk.Box.BoxChild)vBox[this.ingredientsactivity];
+            this.ingredientsActivity.Events = Gdk.EventMask.ButtonPressMask;
+            this.ingredientsActivity.Name = "ingredientsActivity";
+            vBox.Add(this.ingredientsActivity);
+            Gtk.Box.BoxChild activityChild = (Gtk.Box.BoxChild)vBox[this.ingredientsActivity];
             activityChild.Position = 0;
             // Container child vBox.Gtk.Box+BoxChild
             this.hbox = new Gtk.HBox();

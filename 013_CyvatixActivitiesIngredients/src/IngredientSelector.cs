@@ -10,7 +10,7 @@ namespace Cyvatix.Activities.Ingredients
         /// <summary>
         /// Null while nothing is selected in the embedded activity.
         /// </summary>
-        public Ingredient SelectedIngredient { get { return ingredientsactivity.SelectedIngredient; } }
+        public Ingredient SelectedIngredient { get { return ingredientsActivity.SelectedIngredient; } }
         public double Quantity { 
             get { 
                 return sbQuantity.Value; 
@@ -32,12 +32,12 @@ namespace Cyvatix.Activities.Ingredients
             // Overrides the hide done at the end of Build.
             this.hbox.Visible = showQuantity;
             if(defaultSelection != null){
-                this.ingredientsactivity.SelectIngredient(defaultSelection);
+                this.ingredientsActivity.SelectIngredient(defaultSelection);
                 this.buttonOk.Sensitive=true;
             }
             // Attached after the default selection, so OK is enabled explicitly above rather than
             // here.
-            ingredientsactivity.OnIngredientSelectionChanged += delegate(object sender, EventArgs e) {
+            ingredientsActivity.OnIngredientSelectionChanged += delegate(object sender, EventArgs e) {
                 if(SelectedIngredient != null)
                     this.buttonOk.Sensitive=true;
                 else

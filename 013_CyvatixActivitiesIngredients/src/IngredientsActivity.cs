@@ -178,7 +178,7 @@ namespace Cyvatix.Activities.Ingredients
                 this.ingredientsView.NodeStore.Clear();
 
             // List ingredients and add them to the list
-            List<Ingredient> ingredients = new List<Ingredient>();
+            List<Ingredient> ingredients;
             // Index 0 is the "any category" row, so only a real category narrows by category;
             // otherwise the search runs on long description alone.
             if (this.CategoryCombobox.Active > 0)

@@ -137,7 +137,7 @@ namespace Cyvatix.Test
     /// </summary>
     protected static void Pick(Cyvatix.Activities.Ingredients.IngredientSelector selector, string search, double quantity)
     {
-      var list = Field<Cyvatix.Activities.Ingredients.IngredientsActivity>(selector, "ingredientsactivity");
+      var list = Field<Cyvatix.Activities.Ingredients.IngredientsActivity>(selector, "ingredientsActivity");
       Field<Entry>(list, "SearchEntry").Text = search;
       Select(Field<NodeView>(list, "ingredientsView"), 0);
       Field<SpinButton>(selector, "sbQuantity").Value = quantity;
